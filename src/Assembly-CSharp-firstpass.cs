@@ -166,6 +166,7 @@ public class WX_ZFB_PayManager : MonoBehaviour
         {
             return;
         }
+        getVersion();
     }
 
     public static WX_ZFB_PayManager GetInstance()
@@ -307,7 +308,7 @@ public class WX_ZFB_PayManager : MonoBehaviour
         }
         else if (info == "NOTPAY")
         {
-            PayFail("支付被取消");
+            PayFail("支付取消");
         }
         else if (info == "PAYERROR")
         {

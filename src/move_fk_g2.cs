@@ -73,7 +73,7 @@ public class move_fk_g2 : baseGuizi
         PosRoot = transform.Find("posRoot");
         // Remembers the blank slot's home position so init can restore it before reshuffling.
         oldPos = PosRoot.Find("" + noneNumb).localPosition;
-
+        init();
 
     }
 
@@ -238,6 +238,7 @@ public class move_fk_g2 : baseGuizi
 
         list[star[0], star[1]] = noneNumb;
         list[target[0], target[1]] = int.Parse(tr.name);
+        check();
     }
 
     /// <summary>

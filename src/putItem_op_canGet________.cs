@@ -150,6 +150,7 @@ public class putItem_op_canGet_反复操作_倒水 : baseGuizi
             // exactly like the selected item.
             Transform tr1 = itemRoot.Find(itemRootIndex + "/" + seleOBJ.name);
             tr1.gameObject.SetActive(true);
+            checkIsOk();
 
             isoping = true;
 

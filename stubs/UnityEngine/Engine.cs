@@ -125,11 +125,13 @@ namespace UnityEngine
             foreach (Transform child in t.m_children.ToList()) Collect(child, list);
         }
 
+        /// <summary>t and its descendants; with activeOnly, without inactive descendants (t itself
+        /// is always in: SetActive(false) has already cleared its own flag).</summary>
         static void Subtree(Transform t, List<GameObject> list, bool activeOnly)
         {
-            if (activeOnly && !t.m_gameObject.m_activeSelf) return;
             list.Add(t.m_gameObject);
-            foreach (Transform child in t.m_children) Subtree(child, list, activeOnly);
+            foreach (Transform child in t.m_children)
+                if (!activeOnly || child.m_gameObject.m_activeSelf) Subtree(child, list, activeOnly);
         }
 
         /// <summary>Awake, then OnEnable, for a component whose object is active.</summary>

@@ -3,8 +3,8 @@ using System.Collections;
 using UnityEngine.UI;
 using DG.Tweening;
 
-public class readMessagePanel_old : MonoBehaviour {
-	public static readMessagePanel_old instance;
+public class readMessagePanel : MonoBehaviour {
+	public static readMessagePanel instance;
 	private Transform return_btn;
 	private Transform avatar;
 	private Transform other;
