@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-static class Program
+public static class Program
 {
     const float Frame = 1f / 30f;
 
@@ -34,17 +34,25 @@ static class Program
             line = line.Trim();
             if (line.Length == 0 || line.StartsWith("#")) continue;
             Console.WriteLine("> " + line);
-            try
-            {
-                if (!Run(line.Split(' ', 2)[0], line.Contains(' ') ? line.Split(' ', 2)[1].Trim() : string.Empty)) break;
-            }
-            catch (Exception e)
-            {
-                Console.WriteLine("! " + e.Message);
-            }
-            Engine.Step(Frame);
+            if (!Execute(line)) break;
         }
         return 0;
+    }
+
+    /// <summary>Runs one command, then one frame; false for quit.</summary>
+    public static bool Execute(string line)
+    {
+        bool goOn = true;
+        try
+        {
+            goOn = Run(line.Split(' ', 2)[0], line.Contains(' ') ? line.Split(' ', 2)[1].Trim() : string.Empty);
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine("! " + e.Message);
+        }
+        Engine.Step(Frame);
+        return goOn;
     }
 
     static bool Run(string command, string arg)
@@ -80,7 +88,7 @@ static class Program
 
     /// <summary>A path from a root ("Canvas_ui/Root/uiPanel"), or from any object whose name is
     /// the path's first part ("g3_light/btns1").</summary>
-    static GameObject Find(string path)
+    public static GameObject Find(string path)
     {
         string[] parts = path.Split('/', 2);
         foreach (Transform t in Engine.Roots.SelectMany(r => All(r.transform)).OrderBy(t => t.gameObject.activeInHierarchy ? 0 : 1))

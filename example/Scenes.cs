@@ -83,14 +83,70 @@ public static partial class Scenes
         return t;
     }
 
+    /// <summary>The home screen and its level select (homePanel, seleLevelPanel).</summary>
     static void Home()
     {
+        GameObject home = Go(GameObject.Find("Canvas_scene").transform, "homePanel");
+        home.SetActive(false);
+        foreach (string button in new[] { "seleLevelBtn", "storeBtn", "restartBtn", "JSBtn", "vedioBtn", "moreGameBtn" })
+            Img(home.transform, "root/" + button);
+        Label(home.transform, "root/gold");
+        Go(home.transform, "root/homeMoreGameRoot");
+        GameObject levels = Go(home.transform, "seleLevelPanel");
+        levels.SetActive(false);
+        Img(levels.transform, "return");
+        for (int i = 1; i <= 10; i++) Img(levels.transform, i + "/lock");
+        levels.AddComponent<seleLevelPanel>();
+        levels.AddComponent<LevelPanel1>();
+        home.AddComponent<homePanel>();
+        home.SetActive(true);
     }
 
+    /// <summary>The game scene's UI (uiManager) and inventory (gameSceneManager); as the loading
+    /// scene would, it tells the GameManager the level is loaded.</summary>
     static void Game()
     {
+        GameObject ui = Go(GameObject.Find("Canvas_ui/Root").transform, "uiPanel");
+        ui.SetActive(false);
+        Label(ui.transform, "mask/root/Button_Gold/Text");
+        Img(ui.transform, "mask/root/Button_Set");
+        Img(ui.transform, "mask/root/Button_Help");
+        Img(ui.transform, "ADBG");
+        ui.AddComponent<uiManager>();
+        ui.SetActive(true);
+        Go(ui.transform, "bag", typeof(gameSceneManager));
         GameManager.GetInstance().loadOver();
     }
 
-    static readonly Dictionary<string, Action<Transform>> Puzzles = new Dictionary<string, Action<Transform>>();
+    static Dictionary<string, Action<Transform>> s_puzzles;
+
+    /// <summary>Each puzzle scene by its class name: fills the (still inactive) view.</summary>
+    public static Dictionary<string, Action<Transform>> Puzzles
+    {
+        get
+        {
+            if (s_puzzles == null)
+            {
+                s_puzzles = new Dictionary<string, Action<Transform>>();
+                AddPuzzles1(s_puzzles);
+                AddPuzzles2(s_puzzles);
+                AddPuzzles3(s_puzzles);
+            }
+            return s_puzzles;
+        }
+    }
+
+    static partial void AddPuzzles1(Dictionary<string, Action<Transform>> puzzles);
+    static partial void AddPuzzles2(Dictionary<string, Action<Transform>> puzzles);
+    static partial void AddPuzzles3(Dictionary<string, Action<Transform>> puzzles);
+
+    /// <summary>The puzzle script on its view with the inspector's id, and the object it opens
+    /// when solved ("opened", hidden until then) in its 完成后要打开的物体列表.</summary>
+    static T Puzzle<T>(Transform view, string id) where T : baseGuizi
+    {
+        T puzzle = view.gameObject.AddComponent<T>();
+        puzzle.CallOverMethodString = id;
+        puzzle.完成后要打开的物体列表 = new[] { Img(view, "opened", false).gameObject };
+        return puzzle;
+    }
 }

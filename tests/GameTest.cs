@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from an empty engine, its own save folder and the game's statics as
+/// a fresh start has them; it fails if the engine logged an error or exception.</summary>
+public abstract class GameTest : IDisposable
+{
+    protected bool allowErrors;
+
+    protected GameTest()
+    {
+        Engine.Reset();
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "escape-room-tests", Guid.NewGuid().ToString("N"));
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        PayManager.productPrice.Clear();
+        PayManager.productBoby.Clear();
+        PayManager.GoldS.Clear();
+        PayManager.initFinish = false;
+        PanelManager.isUiShow = false;
+        GameManager.cur_level = 1;
+        GameManager.cur_scene = 1;
+        GameManager.xiaoGame = string.Empty;
+        GameManager.storeInitOk = false;
+        GameManager.showGoToGameBtn = true;
+        // No server unless a test starts one: a refused connection answers at once.
+        GameManager.MoreGameURL = "http://127.0.0.1:9/";
+        GameManager.updataURL = "http://127.0.0.1:9";
+    }
+
+    /// <summary>What the host does at start: the first scene's objects, then SCENE.</summary>
+    protected static void Boot(string scene)
+    {
+        Scenes.Boot();
+        Scenes.Load(scene);
+        Engine.Step(1f / 30f);
+    }
+
+    /// <summary>A host command (click PATH, give ITEM, select ITEM, wait S, ...).</summary>
+    protected static void Do(params string[] lines)
+    {
+        foreach (string line in lines) Program.Execute(line);
+    }
+
+    protected static GameObject Find(string path) { return Program.Find(path); }
+
+    public void Dispose()
+    {
+        if (!allowErrors) Assert.Empty(Engine.Errors);
+    }
+}

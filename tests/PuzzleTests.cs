@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Every puzzle scene of the host, solved (or used) from typed commands alone. The
+/// scripts are in solutions/*.txt: "## CLASS", then host commands, "restart" (a new run on the
+/// same save) and checks: "expect solved", "expect active PATH", "expect inactive PATH",
+/// "expect text PATH TEXT".</summary>
+public class PuzzleTests : GameTest
+{
+    static Dictionary<string, string[]> Scripts()
+    {
+        Dictionary<string, string[]> scripts = new Dictionary<string, string[]>();
+        foreach (string file in Directory.GetFiles(Path.Combine(System.AppContext.BaseDirectory, "solutions"), "*.txt"))
+        {
+            string[] blocks = File.ReadAllText(file).Split("## ", System.StringSplitOptions.RemoveEmptyEntries);
+            foreach (string block in blocks)
+            {
+                string[] lines = block.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")).ToArray();
+                scripts[lines[0]] = lines.Skip(1).ToArray();
+            }
+        }
+        return scripts;
+    }
+
+    public static IEnumerable<object[]> Names() { return Scripts().Keys.Select(k => new object[] { k }); }
+
+    [Fact]
+    public void EveryPuzzleSceneHasAScript()
+    {
+        Assert.Empty(Scenes.Puzzles.Keys.Except(Scripts().Keys));
+    }
+
+    [Theory]
+    [MemberData(nameof(Names))]
+    public void Solves(string puzzle)
+    {
+        Boot(puzzle);
+        foreach (string line in Scripts()[puzzle])
+        {
+            string[] words = line.Split(' ', 3);
+            if (line == "restart")
+            {
+                Engine.Reset();
+                PayManager.productPrice.Clear();
+                PayManager.productBoby.Clear();
+                PayManager.GoldS.Clear();
+                Boot(puzzle);
+            }
+            else if (line == "expect solved")
+            {
+                baseGuizi p = Find("Canvas_scene/PanelRoot/" + puzzle).GetComponent<baseGuizi>();
+                Assert.All(p.完成后要打开的物体列表, o => Assert.True(o.activeInHierarchy, o.name + " is not shown"));
+                Assert.Equal(1, SQLManager.GetInstance().GetOverGuiZi(p.LevelInGame, p.sceneInGame, int.Parse(p.CallOverMethodString)));
+            }
+            else if (words[0] == "expect")
+            {
+                GameObject go = Find(words[2].Split(' ')[0]);
+                if (words[1] == "active") Assert.True(go.activeInHierarchy, line);
+                else if (words[1] == "inactive") Assert.False(go.activeInHierarchy, line);
+                else Assert.Equal(words[2].Substring(words[2].IndexOf(' ') + 1), go.GetComponent<Text>().text);
+            }
+            else Do(line);
+        }
+    }
+}
