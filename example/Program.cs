@@ -26,8 +26,7 @@ public static class Program
         GameManager.ADConfigURL = server;
         GameManager.updataURL = server.TrimEnd('/');
 
-        Scenes.Boot();
-        Scenes.Load(scene);
+        Scenes.Boot(scene);
         string line;
         while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
         {

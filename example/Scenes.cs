@@ -7,8 +7,9 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    /// <summary>The first scene's objects that live on: the GameManager and the services.</summary>
-    public static void Boot()
+    /// <summary>The first scene: the GameManager, the services and the canvases, with SCENE's
+    /// objects; then its first frame (the GameManager's Start keeps it across scenes).</summary>
+    public static void Boot(string scene)
     {
         Engine.SceneLoader = Build;
         GameManager.GetInstance();
@@ -18,6 +19,8 @@ public static partial class Scenes
         services.AddComponent<readTipData>();
         services.AddComponent<WRText>();
         UnityEngine.Object.DontDestroyOnLoad(services);
+        Build(scene);
+        Engine.Step(1f / 30f);
     }
 
     /// <summary>Loads a scene as the game does: the old one goes, then Build makes the new one.</summary>
@@ -32,9 +35,12 @@ public static partial class Scenes
     static void Build(string name)
     {
         if (name == "loading") name = GameManager.cur_level == 122 ? "home" : "game";
-        Canvas("Canvas_ui", "Root");
-        Canvas("Canvas_scene", "PanelRoot");
-        Canvas("Canvas_talk", "Root");
+        if (GameObject.Find("Canvas_ui") == null)
+        {
+            Canvas("Canvas_ui", "Root");
+            Canvas("Canvas_scene", "PanelRoot");
+            Canvas("Canvas_talk", "Root");
+        }
         if (name == "home") Home();
         else if (name == "game") Game();
         else if (Puzzles.ContainsKey(name))

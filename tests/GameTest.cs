@@ -31,12 +31,10 @@ public abstract class GameTest : IDisposable
         GameManager.updataURL = "http://127.0.0.1:9";
     }
 
-    /// <summary>What the host does at start: the first scene's objects, then SCENE.</summary>
+    /// <summary>What the host does at start: the first scene with SCENE, and its first frame.</summary>
     protected static void Boot(string scene)
     {
-        Scenes.Boot();
-        Scenes.Load(scene);
-        Engine.Step(1f / 30f);
+        Scenes.Boot(scene);
     }
 
     /// <summary>A host command (click PATH, give ITEM, select ITEM, wait S, ...).</summary>
