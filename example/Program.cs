@@ -136,7 +136,8 @@ public static class Program
         Engine.SendMouseEvent(go, "OnMouseUpAsButton");
     }
 
-    /// <summary>name, active, components, Text, Image alpha, rotation, position.</summary>
+    /// <summary>name, active, components, Text (a line break shown as ↵), Image alpha, rotation,
+    /// position, scale.</summary>
     static void Tree(Transform t, int depth)
     {
         GameObject go = t.gameObject;
@@ -144,7 +145,7 @@ public static class Program
         string scripts = string.Join(",", go.GetComponents<Component>().Where(c => !(c is Transform) && !(c is Graphic)).Select(c => c.GetType().Name));
         if (scripts.Length > 0) line += " [" + scripts + "]";
         Text text = go.GetComponent<Text>();
-        if (text != null) line += " \"" + text.text.Replace("\n", "\\n") + "\"";
+        if (text != null) line += " \"" + text.text.Replace("\n", "↵") + "\"";
         Image image = go.GetComponent<Image>();
         if (image != null && image.color.a < 1) line += " alpha=" + image.color.a.ToString("0.##", CultureInfo.InvariantCulture);
         float z = t.localEulerAngles.z;

@@ -8,7 +8,7 @@ using Xunit;
 /// <summary>Every puzzle scene of the host, solved (or used) from typed commands alone. The
 /// scripts are in solutions/*.txt: "## CLASS", then host commands, "restart" (a new run on the
 /// same save) and checks: "expect solved", "expect active PATH", "expect inactive PATH",
-/// "expect text PATH TEXT".</summary>
+/// "expect text PATH TEXT" (\n a line break), "expect trigger PATH NAME" (an Animator's).</summary>
 public class PuzzleTests : GameTest
 {
     static Dictionary<string, string[]> Scripts()
@@ -61,7 +61,8 @@ public class PuzzleTests : GameTest
                 GameObject go = Find(words[2].Split(' ')[0]);
                 if (words[1] == "active") Assert.True(go.activeInHierarchy, line);
                 else if (words[1] == "inactive") Assert.False(go.activeInHierarchy, line);
-                else Assert.Equal(words[2].Substring(words[2].IndexOf(' ') + 1), go.GetComponent<Text>().text);
+                else if (words[1] == "trigger") Assert.True(go.GetComponent<Animator>().GetBool(words[2].Split(' ')[1]), line);
+                else Assert.Equal(words[2].Substring(words[2].IndexOf(' ') + 1).Replace("\\n", "\n"), go.GetComponent<Text>().text);
             }
             else Do(line);
         }

@@ -174,7 +174,11 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         readonly HashSet<string> m_triggers = new HashSet<string>();
-        public void SetTrigger(string name) { m_triggers.Add(name); }
+        public void SetTrigger(string name)
+        {
+            Debug.Log("Animator of " + this.name + ": trigger " + name);
+            m_triggers.Add(name);
+        }
         public void ResetTrigger(string name) { m_triggers.Remove(name); }
         public bool GetBool(string name) { return m_triggers.Contains(name); }
     }
