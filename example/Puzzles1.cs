@@ -12,11 +12,6 @@ public static partial class Scenes
         return Array.ConvertAll(paths, p => Img(parent, p));
     }
 
-    static void OnClick(Transform go, UnityEngine.Events.UnityAction call)
-    {
-        go.gameObject.AddComponent<Button>().onClick.AddListener(call);
-    }
-
     static partial void AddPuzzles1(Dictionary<string, Action<Transform>> puzzles)
     {
         puzzles["Change_picture_op_g7_s1_2"] = view =>

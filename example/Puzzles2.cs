@@ -7,14 +7,6 @@ public static partial class Scenes
 {
     static partial void AddPuzzles2(Dictionary<string, Action<Transform>> puzzles)
     {
-        // count pictures path/from .. path/(from + count - 1)
-        Transform[] Many(Transform parent, string path, int from, int count, bool active = true)
-        {
-            Transform[] all = new Transform[count];
-            for (int i = 0; i < count; i++) all[i] = Img(parent, path + "/" + (from + i), active);
-            return all;
-        }
-
         // a trigger box of the caterpillar maze at (x, y)
         void Box(Transform parent, string name, float x, float y, Type script)
         {
@@ -29,7 +21,7 @@ public static partial class Scenes
         {
             g5_chuGuiPassword p = Puzzle<g5_chuGuiPassword>(view, "21");
             p.shows = Go(view, "shows").transform;
-            Many(view, "shows", 1, 3);
+            Numbered(view, "shows", 1, 3);
             p.btns = new Transform[3];
             for (int i = 0; i < 3; i++) p.btns[i] = Label(view, "btns/" + (i + 1), "0").transform;
             p.answer = new[] { 1, 2, 1 };
@@ -51,28 +43,28 @@ public static partial class Scenes
             g5_door p = Puzzle<g5_door>(view, "23");
             p.show = new Transform[4];
             for (int i = 0; i < 4; i++) p.show[i] = Label(view, "show/" + i).transform;
-            p.btns = Many(view, "btns", 0, 10);
+            p.btns = Numbered(view, "btns", 0, 10);
             p.answer = "3142";
         };
         puzzles["g5_s1_3_fanPaiZi"] = view =>
         {
             g5_s1_3_fanPaiZi p = Puzzle<g5_s1_3_fanPaiZi>(view, "24");
-            p.btns = Many(view, "btns", 0, 3);
-            p.shows = Many(view, "shows", 0, 3, false);
+            p.btns = Numbered(view, "btns", 0, 3);
+            p.shows = Numbered(view, "shows", 0, 3, false);
         };
         puzzles["g5_showChange"] = view =>
         {
             g5_showChange p = Puzzle<g5_showChange>(view, "25");
             p.clothes = Go(view, "clothes").transform;
-            Many(view, "clothes", 1, 4);
+            Numbered(view, "clothes", 1, 4);
             p.btn = Img(view, "btn");
         };
         puzzles["g5_shunxu"] = view =>
         {
             g5_shunxu p = Puzzle<g5_shunxu>(view, "26");
-            p.btns = Many(view, "btns", 1, 4);
+            p.btns = Numbered(view, "btns", 1, 4);
             p.shows = Go(view, "shows").transform;
-            Many(view, "shows", 1, 4);
+            Numbered(view, "shows", 1, 4);
             p.answer = "2413";
         };
         puzzles["g6_move"] = view =>
@@ -88,9 +80,9 @@ public static partial class Scenes
             Img(p.avatar, "icon");
             p.avatar.gameObject.SetActive(false);
             p.putItemRoot = Go(view, "putItemRoot").transform;
-            p.putItems = Many(view, "putItemRoot", 0, 1);
+            p.putItems = Numbered(view, "putItemRoot", 0, 1);
             p.pos = new[] { new Vector2(0, 0) };
-            p.lines = Many(view, "lines", 0, 7, false);
+            p.lines = Numbered(view, "lines", 0, 7, false);
             p.trager = Go(view, "trager").transform;
             // Cell n joins grid nodes (x1, y1) and (x2, y2), 0.5 apart, with a trigger box a
             // quarter in from each end. Cells 1, 3, 5, 7 lead right, up, right, up to the goal.
@@ -107,14 +99,14 @@ public static partial class Scenes
         {
             g6_s1_按格子小游戏 p = Puzzle<g6_s1_按格子小游戏>(view, "28");
             p.restartBtn = Img(view, "restartBtn");
-            p.btns = Many(view, "btns", 0, 4);
-            p.shows = Many(view, "shows", 0, 4, false);
+            p.btns = Numbered(view, "btns", 0, 4);
+            p.shows = Numbered(view, "shows", 0, 4, false);
             p.ans = new[] { 1, 0, 1, 0 };
         };
         puzzles["g6_shaizi"] = view =>
         {
             g6_shaizi p = Puzzle<g6_shaizi>(view, "29");
-            p.shows = Many(view, "shows", 0, 6);
+            p.shows = Numbered(view, "shows", 0, 6);
             p.btn = Img(view, "btn");
         };
         puzzles["g6_shuiLongTou"] = view =>
@@ -129,11 +121,11 @@ public static partial class Scenes
         {
             g6_yaokongqi p = Puzzle<g6_yaokongqi>(view, "31");
             p.shows = Go(view, "shows").transform;
-            Many(view, "shows", 1, 9, false);
+            Numbered(view, "shows", 1, 9, false);
             p.numShow = Label(view, "numShow", "0").transform;
             p.resetBtn = Img(view, "resetBtn");
             p.okBtn = Img(view, "okBtn");
-            p.btns = Many(view, "btns", 0, 10);
+            p.btns = Numbered(view, "btns", 0, 10);
         };
         puzzles["g7_clock"] = view =>
         {
@@ -146,7 +138,7 @@ public static partial class Scenes
         puzzles["g7_s1_10_xiaoyouxi"] = view =>
         {
             g7_s1_10_xiaoyouxi p = Puzzle<g7_s1_10_xiaoyouxi>(view, "33");
-            p.btns = Many(view, "btns", 0, 4);
+            p.btns = Numbered(view, "btns", 0, 4);
             p.start_values = new[] { 1, 3, 2, 0 };
             p.ans_values = new[] { 2, 0, 0, 2 };
             p.dushu = 90;
@@ -158,8 +150,8 @@ public static partial class Scenes
             GameManager.cur_level = 10;
             GameManager.cur_scene = 1;
             g7_yinzhang p = Puzzle<g7_yinzhang>(view, "100");
-            p.btns = Many(view, "btns", 0, 9);
-            p.shows = Many(view, "shows", 0, 9, false);
+            p.btns = Numbered(view, "btns", 0, 9);
+            p.shows = Numbered(view, "shows", 0, 9, false);
         };
         puzzles["g7_youxipan"] = view =>
         {
@@ -183,8 +175,8 @@ public static partial class Scenes
             g8_rotate p = Puzzle<g8_rotate>(view, "37");
             p.btnCount = 3;
             p.shows = Go(view, "shows").transform;
-            Many(view, "shows", 0, 3);
-            p.btn = new List<Transform>(Many(view, "btn", 0, 3));
+            Numbered(view, "shows", 0, 3);
+            p.btn = new List<Transform>(Numbered(view, "btn", 0, 3));
             p.star = new List<int> { 3, 1, 2 };
             p.ans = new List<int> { 0, 2, 2 };
             p.每次旋转的角度 = 90;

@@ -82,6 +82,20 @@ public static partial class Scenes
         return go.transform;
     }
 
+    /// <summary>count pictures path/from .. path/(from + count - 1).</summary>
+    static Transform[] Numbered(Transform parent, string path, int from, int count, bool active = true)
+    {
+        Transform[] all = new Transform[count];
+        for (int i = 0; i < count; i++) all[i] = Img(parent, path + "/" + (from + i), active);
+        return all;
+    }
+
+    /// <summary>A Button whose onClick the inspector points at call.</summary>
+    static void OnClick(Transform go, UnityEngine.Events.UnityAction call)
+    {
+        go.gameObject.AddComponent<Button>().onClick.AddListener(call);
+    }
+
     public static Text Label(Transform parent, string path, string text = "")
     {
         Text t = Go(parent, path, typeof(Text)).GetComponent<Text>();
