@@ -16,7 +16,6 @@ namespace DG.Tweening
 
     public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InBack, OutBack, InOutBack, InCirc, OutCirc, InOutCirc }
     public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
-    public enum ScrambleMode { None }
 
     public abstract class Tween
     {
@@ -217,11 +216,11 @@ namespace DG.Tweening
         {
             return Rotate(t, endValue, duration, false);
         }
-        public static Tweener DOMove(this Transform t, Vector3 endValue, float duration, bool snapping = false)
+        public static Tweener DOMove(this Transform t, Vector3 endValue, float duration)
         {
             return To(t, duration, () => t.position, v => t.position = v, endValue, Vector3.Lerp);
         }
-        public static Tweener DOLocalMove(this Transform t, Vector3 endValue, float duration, bool snapping = false)
+        public static Tweener DOLocalMove(this Transform t, Vector3 endValue, float duration)
         {
             return To(t, duration, () => t.localPosition, v => t.localPosition = v, endValue, Vector3.Lerp);
         }
@@ -230,7 +229,7 @@ namespace DG.Tweening
             return To(t, duration, () => t.localPosition.x,
                 v => t.localPosition = new Vector3(v, t.localPosition.y, t.localPosition.z), endValue, (a, b, p) => a + (b - a) * p);
         }
-        public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration, bool snapping = false)
+        public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration)
         {
             return To(t, duration, () => t.localPosition.y,
                 v => t.localPosition = new Vector3(t.localPosition.x, v, t.localPosition.z), endValue, (a, b, p) => a + (b - a) * p);
@@ -244,7 +243,7 @@ namespace DG.Tweening
             return To(g, duration, () => g.color, v => g.color = v, endValue, Color.Lerp);
         }
         /// <summary>Writes endValue in, a character at a time, over what was there.</summary>
-        public static Tweener DOText(this Text t, string endValue, float duration, bool richTextEnabled = true, ScrambleMode scrambleMode = ScrambleMode.None, string scrambleChars = null)
+        public static Tweener DOText(this Text t, string endValue, float duration)
         {
             return To(t, duration, () => t.text, v => t.text = v, endValue ?? string.Empty, (a, b, p) =>
             {

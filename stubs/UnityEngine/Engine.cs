@@ -460,7 +460,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message)
         {
             Console.WriteLine("Error: " + message);
@@ -491,8 +490,5 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine) { m_owner = owner; m_routine = routine; }
     }
 
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get; internal set; }
-    }
+    public class AsyncOperation : YieldInstruction { }
 }

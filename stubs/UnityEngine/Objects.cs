@@ -265,22 +265,18 @@ namespace UnityEngine
 
         static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public int GetSiblingIndex() { return m_parent == null ? 0 : m_parent.m_children.IndexOf(this); }
-        public void SetSiblingIndex(int index)
+        public void SetAsLastSibling()
         {
             if (m_parent == null) return;
-            List<Transform> list = m_parent.m_children;
-            list.Remove(this);
-            list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
+            m_parent.m_children.Remove(this);
+            m_parent.m_children.Add(this);
         }
+        public int GetSiblingIndex() { return m_parent == null ? 0 : m_parent.m_children.IndexOf(this); }
 
         public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; } }
         public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = value; } }
         public Vector3 localScale { get { return m_localScale; } set { m_localScale = value; } }
-        public Vector3 localEulerAngles { get { return m_localRotation.eulerAngles; } set { m_localRotation = Quaternion.Euler(value); } }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 localEulerAngles { get { return m_localRotation.eulerAngles; } }
 
         public Vector3 lossyScale
         {

@@ -14,12 +14,11 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = Vector3.one;
 
         internal bool Contains(Vector3 p)
         {
-            Vector3 c = transform.position + Vector3.Scale(transform.lossyScale, center);
+            Vector3 c = transform.position;
             Vector3 s = Vector3.Scale(transform.lossyScale, size);
             return System.Math.Abs(p.x - c.x) <= System.Math.Abs(s.x) / 2 && System.Math.Abs(p.y - c.y) <= System.Math.Abs(s.y) / 2;
         }

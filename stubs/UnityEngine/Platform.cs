@@ -89,10 +89,9 @@ namespace UnityEngine
 
         static void Touch() { _ = Application.persistentDataPath; }
 
-        public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(s_values)); }
+        static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(s_values)); }
 
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
 
         public static int GetInt(string key, int defaultValue = 0)
@@ -100,17 +99,11 @@ namespace UnityEngine
             Touch();
             return s_values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number && e.TryGetInt32(out int v) ? v : defaultValue;
         }
-        public static float GetFloat(string key, float defaultValue = 0)
-        {
-            Touch();
-            return s_values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number ? e.GetSingle() : defaultValue;
-        }
         public static string GetString(string key, string defaultValue = "")
         {
             Touch();
             return s_values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.String ? e.GetString() : defaultValue;
         }
-        public static bool HasKey(string key) { Touch(); return s_values.ContainsKey(key); }
         public static void DeleteKey(string key) { Touch(); if (s_values.Remove(key)) Save(); }
         public static void DeleteAll() { Touch(); s_values.Clear(); Save(); }
     }
@@ -118,7 +111,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public string text { get; internal set; }
-        public byte[] bytes { get; internal set; }
     }
 
     public class Texture2D : Object
@@ -139,11 +131,10 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; internal set; }
-        public Rect rect { get; internal set; }
+        /// <summary>A sprite named after its texture (nothing is drawn).</summary>
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect, name = texture == null ? string.Empty : texture.name };
+            return new Sprite { name = texture == null ? string.Empty : texture.name };
         }
     }
 
@@ -158,15 +149,9 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }
 
-    /// <summary>Plays nothing; remembers what it was asked to play.</summary>
+    /// <summary>Plays nothing.</summary>
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-        public bool loop;
-        public float volume = 1;
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = clip != null; }
-        public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip clip) { }
     }
 
@@ -190,7 +175,7 @@ namespace UnityEngine
         static readonly HttpClient s_client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
         public string url { get; private set; }
-        public byte[] bytes { get; private set; } = new byte[0];
+        byte[] bytes = new byte[0];
         public string error { get; private set; }
         public bool isDone { get; private set; }
         public string text { get { return Encoding.UTF8.GetString(bytes); } }

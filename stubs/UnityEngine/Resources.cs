@@ -53,7 +53,7 @@ namespace UnityEngine
                 case ".wav": return new AudioClip();
                 default:
                     byte[] bytes = File.ReadAllBytes(file);
-                    return new TextAsset { bytes = bytes, text = Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF') };
+                    return new TextAsset { text = Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF') };
             }
         }
     }

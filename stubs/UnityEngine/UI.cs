@@ -33,8 +33,8 @@ namespace UnityEngine.UI
 
     public class Text : Graphic
     {
+        const int fontSize = 14;
         string m_text = string.Empty;
-        public int fontSize = 14;
         public string text { get { return m_text; } set { m_text = value ?? string.Empty; } }
         /// <summary>Line count times the line height.</summary>
         public float preferredHeight { get { return (m_text.Split('\n').Length) * fontSize * 1.15f; } }
