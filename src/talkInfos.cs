@@ -9,14 +9,22 @@ public class talkInfos
     /// </summary>
     public static ArrayList getTalkList(int id)
     {
+        return readRows("Data/talkInfo", "talkID", "speaker", id);
+    }
+
+    /// <summary>
+    /// The rows of a data file whose idKey is id, as "head|info", in file order.
+    /// </summary>
+    public static ArrayList readRows(string path, string idKey, string headKey, int id)
+    {
         ArrayList list = new ArrayList();
-        TextAsset file = Resources.Load("Data/talkInfo") as TextAsset;
+        TextAsset file = Resources.Load(path) as TextAsset;
         JsonData json = JsonMapper.ToObject(file.text);
         for (int i = 0; i < json.Count; i++)
         {
-            if (json[i]["talkID"].ToString() == id.ToString())
+            if (json[i][idKey].ToString() == id.ToString())
             {
-                list.Add(json[i]["speaker"].ToString() + "|" + json[i]["info"].ToString());
+                list.Add(json[i][headKey].ToString() + "|" + json[i]["info"].ToString());
             }
         }
         return list;

@@ -1,6 +1,6 @@
 // Stand-in for DOTween (DG.Tweening), the tween library the game's scripts use. Tweens advance
 // with the engine's frames (Engine.Step): a tween takes its start value at its first frame, which
-// is the frame after it was made, and moves linearly to its end value (the ease is kept but not
+// is the frame after it was made, and moves linearly to its end value (the ease is not
 // applied); a duration of 0 lands at that first frame. The tweens of a Sequence run one after
 // another and its callbacks fire at their place. At the end OnComplete then OnKill fire; Kill()
 // fires OnKill only; Complete() jumps to the end. A tween whose target was destroyed is killed.
@@ -22,7 +22,6 @@ namespace DG.Tweening
         internal float m_duration, m_elapsed;
         internal bool m_started, m_completed, m_killed;
         internal int m_frame;
-        internal Ease m_ease = Ease.OutSine;
         internal TweenCallback m_onComplete, m_onKill;
         internal UnityEngine.Object m_target;
         internal Sequence m_parent;
@@ -178,7 +177,7 @@ namespace DG.Tweening
 
     public static class TweenSettingsExtensions
     {
-        public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.m_ease = ease; return t; }
+        public static T SetEase<T>(this T t, Ease ease) where T : Tween { return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.m_onComplete = action; return t; }
         public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.m_onKill = action; return t; }
         public static Sequence Append(this Sequence s, Tween t) { s.Add(t, t.m_duration); return s; }

@@ -296,7 +296,6 @@ namespace UnityEngine
         internal static void Destroy(Object obj, float delay)
         {
             if (obj == null) return;
-            if (obj is GameObject go) go.m_pendingDestroy = true;
             s_destroyQueue.Add(new KeyValuePair<float, Object>(Time.time + delay, obj));
         }
 

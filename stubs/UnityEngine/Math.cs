@@ -127,10 +127,10 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>A sprite's area: nothing is drawn, so nothing is kept.</summary>
     public struct Rect
     {
-        public float x, y, width, height;
-        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+        public Rect(float x, float y, float width, float height) { }
     }
 
     public static class Random

@@ -62,7 +62,6 @@ namespace UnityEngine
         internal bool m_activeSelf = true;
         internal bool m_isAsset;
         internal bool m_dontDestroy;
-        internal bool m_pendingDestroy;
         readonly Transform m_transform;
 
         public GameObject() : this("New Game Object") { }
