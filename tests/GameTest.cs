@@ -9,12 +9,15 @@ using Xunit;
 /// a fresh start has them; it fails if the engine logged an error or exception.</summary>
 public abstract class GameTest : IDisposable
 {
-    protected bool allowErrors;
+    readonly StringWriter errors = new StringWriter();
+    readonly TextWriter console = Console.Error;
+    readonly string save = Path.Combine(Path.GetTempPath(), "escape-room-tests", Guid.NewGuid().ToString("N"));
 
     protected GameTest()
     {
         Engine.Reset();
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "escape-room-tests", Guid.NewGuid().ToString("N"));
+        Application.persistentDataPath = save;
+        Console.SetError(errors);
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         PayManager.productPrice.Clear();
         PayManager.productBoby.Clear();
@@ -43,10 +46,23 @@ public abstract class GameTest : IDisposable
         foreach (string line in lines) Program.Execute(line);
     }
 
+    /// <summary>What the game prints while the host runs these commands.</summary>
+    protected static string Said(params string[] lines)
+    {
+        TextWriter console = Console.Out;
+        StringWriter said = new StringWriter();
+        Console.SetOut(said);
+        try { Do(lines); }
+        finally { Console.SetOut(console); }
+        return said.ToString();
+    }
+
     protected static GameObject Find(string path) { return Program.Find(path); }
 
     public void Dispose()
     {
-        if (!allowErrors) Assert.Empty(Engine.Errors);
+        if (Directory.Exists(save)) Directory.Delete(save, true);
+        Console.SetError(console);
+        Assert.Empty(errors.ToString());
     }
 }

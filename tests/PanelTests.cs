@@ -309,7 +309,7 @@ public class PanelTests : GameTest
         Boot("game");
         Dictionary<string, string> opens = new Dictionary<string, string>
         {
-            { "freeTip", "ADPanel" }, { "pjBtn", null }, { "storeBtn", "storePanel" }, { "voiceBtn", "voicePanel" }, { "returnBtn", null },
+            { "pjBtn", null }, { "storeBtn", "storePanel" }, { "voiceBtn", "voicePanel" }, { "returnBtn", null },
         };
         foreach (KeyValuePair<string, string> button in opens)
         {

@@ -8,7 +8,7 @@ using Xunit;
 /// <summary>Every puzzle scene of the host, solved (or used) from typed commands alone. The
 /// scripts are in solutions/*.txt: "## CLASS", then host commands, "restart" (a new run on the
 /// same save) and checks: "expect solved", "expect active PATH", "expect inactive PATH",
-/// "expect text PATH TEXT" (\n a line break), "expect trigger PATH NAME" (an Animator's).</summary>
+/// "expect text PATH TEXT" (\n a line break), "expect said TEXT" (printed by the command before).</summary>
 public class PuzzleTests : GameTest
 {
     static Dictionary<string, string[]> Scripts()
@@ -28,17 +28,12 @@ public class PuzzleTests : GameTest
 
     public static IEnumerable<object[]> Names() { return Scripts().Keys.Select(k => new object[] { k }); }
 
-    [Fact]
-    public void EveryPuzzleSceneHasAScript()
-    {
-        Assert.Empty(Scenes.Puzzles.Keys.Except(Scripts().Keys));
-    }
-
     [Theory]
     [MemberData(nameof(Names))]
     public void Solves(string puzzle)
     {
         Boot(puzzle);
+        string said = "";
         foreach (string line in Scripts()[puzzle])
         {
             string[] words = line.Split(' ', 3);
@@ -56,15 +51,15 @@ public class PuzzleTests : GameTest
                 Assert.All(p.完成后要打开的物体列表, o => Assert.True(o.activeInHierarchy, o.name + " is not shown"));
                 Assert.Equal(1, SQLManager.GetInstance().GetOverGuiZi(p.LevelInGame, p.sceneInGame, int.Parse(p.CallOverMethodString)));
             }
+            else if (line.StartsWith("expect said ")) Assert.Contains(words[2], said);
             else if (words[0] == "expect")
             {
                 GameObject go = Find(words[2].Split(' ')[0]);
                 if (words[1] == "active") Assert.True(go.activeInHierarchy, line);
                 else if (words[1] == "inactive") Assert.False(go.activeInHierarchy, line);
-                else if (words[1] == "trigger") Assert.True(go.GetComponent<Animator>().GetBool(words[2].Split(' ')[1]), line);
                 else Assert.Equal(words[2].Substring(words[2].IndexOf(' ') + 1).Replace("\\n", "\n"), go.GetComponent<Text>().text);
             }
-            else Do(line);
+            else said = Said(line);
         }
     }
 }

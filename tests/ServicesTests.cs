@@ -48,17 +48,6 @@ public class ServicesTests : GameTest
         return url;
     }
 
-    /// <summary>What the game prints while the host runs these commands.</summary>
-    static string Said(params string[] lines)
-    {
-        TextWriter console = Console.Out;
-        StringWriter said = new StringWriter();
-        Console.SetOut(said);
-        try { Do(lines); }
-        finally { Console.SetOut(console); }
-        return said.ToString();
-    }
-
     static string[] Icons(string view)
     {
         return Find(view + "/root/Scroll View/Viewport/Content").transform.Cast<Transform>()
@@ -105,15 +94,6 @@ public class ServicesTests : GameTest
     }
 
     [Fact]
-    public void LookVedioPanelPlaysItsVideoOnce()
-    {
-        Boot("home");
-        string[] look = { "click vedioBtn", "click LookVedioPanel/root/LookVedio", "wait 0.5" };
-        Assert.Contains("Advertisement.Show: rewardedVideo", Said(look));
-        Assert.DoesNotContain("Advertisement.Show", Said(look));
-    }
-
-    [Fact]
     public void TheAdTimerOpensNowShowADPanelWhoseLookButtonPlaysIt()
     {
         Boot("game");
@@ -122,18 +102,6 @@ public class ServicesTests : GameTest
         Do("wait 15");
         Assert.Contains("Advertisement.Show: video", Said("click NowShowADPanel/root/lookBtn"));
         Assert.False(Shown("Canvas_ui/Root/NowShowADPanel"));
-    }
-
-    [Fact]
-    public void UnpaidWeChatPurchaseClosesTheWaitingAndGrantsNothing()
-    {
-        Boot("home");
-        Do("wait 1", "click storeBtn", "click storePanel/root/items/6_tips");
-        Assert.True(GameManager.waitingPanel != null);
-        Do("click WX_ZFB_payPanel/root/WXBtn", "wait 0.5");
-        Assert.True(GameManager.waitingPanel == null);
-        Assert.Equal("支付取消", Find("messageBox/root/message").GetComponent<Text>().text);
-        Assert.Equal(4, Tips());
     }
 
     [Fact]

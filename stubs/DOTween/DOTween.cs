@@ -14,8 +14,8 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InBack, OutBack, InOutBack, InCirc, OutCirc, InOutCirc }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum Ease { Linear, InBack, OutBack, OutCirc }
+    public enum RotateMode { Fast }
 
     public abstract class Tween
     {
@@ -64,10 +64,9 @@ namespace DG.Tweening
             catch (Exception e) { UnityEngine.Debug.LogException(e); }
         }
 
-        public void Kill(bool complete = false)
+        public void Kill()
         {
             if (m_killed) return;
-            if (complete) { Complete(); return; }
             m_killed = true;
             DOTween.s_active.Remove(this);
             if (this is Sequence s) s.KillNested();

@@ -27,8 +27,6 @@ namespace UnityEngine
         public static bool QuitRequested;
         /// <summary>The version code the phone reports as installed (getVersion). Host setting.</summary>
         public static int InstalledVersionCode = 1;
-        /// <summary>Every error and exception logged since the last Reset.</summary>
-        public static readonly List<string> Errors = new List<string>();
 
         public static IEnumerable<GameObject> Roots { get { return s_roots.Where(r => !r.m_destroyed).ToList(); } }
 
@@ -81,7 +79,6 @@ namespace UnityEngine
             s_pendingScene = null;
             SceneLoader = null;
             QuitRequested = false;
-            Errors.Clear();
             DG.Tweening.DOTween.Clear();
             Time.time = 0;
             Time.deltaTime = 0;
@@ -459,16 +456,8 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogError(object message)
-        {
-            Console.WriteLine("Error: " + message);
-            Engine.Errors.Add(Convert.ToString(message));
-        }
-        public static void LogException(Exception exception)
-        {
-            Console.WriteLine("Exception: " + exception);
-            Engine.Errors.Add(exception.ToString());
-        }
+        public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
+        public static void LogException(Exception exception) { Console.Error.WriteLine("Exception: " + exception); }
     }
 
     public class YieldInstruction { }

@@ -119,7 +119,6 @@ namespace UnityEngine
     {
         public float r, g, b, a;
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-        public Color(float r, float g, float b) : this(r, g, b, 1) { }
         public static Color white { get { return new Color(1, 1, 1, 1); } }
         public static Color Lerp(Color x, Color y, float t)
         {
@@ -138,6 +137,5 @@ namespace UnityEngine
         static readonly System.Random s_random = new System.Random();
         /// <summary>An int in [min, max).</summary>
         public static int Range(int min, int max) { return max <= min ? min : s_random.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)s_random.NextDouble() * (max - min); }
     }
 }

@@ -120,17 +120,6 @@ namespace UnityEngine
         {
             return m_components.Where(c => !c.m_destroyed && c is T).Cast<T>().ToArray();
         }
-        public T GetComponentInChildren<T>()
-        {
-            T found = GetComponent<T>();
-            if (found != null) return found;
-            foreach (Transform child in m_transform.m_children)
-            {
-                found = child.m_gameObject.GetComponentInChildren<T>();
-                if (found != null) return found;
-            }
-            return default(T);
-        }
 
         public void SendMessage(string methodName) { Engine.SendMessage(this, methodName, null, false, true); }
         public void SendMessage(string methodName, object value) { Engine.SendMessage(this, methodName, value, true, true); }
@@ -183,7 +172,6 @@ namespace UnityEngine
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
         public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
     }

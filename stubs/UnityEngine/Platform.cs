@@ -13,8 +13,8 @@ using System.Text.Json;
 namespace UnityEngine
 {
     public enum SystemLanguage { Chinese, ChineseSimplified, ChineseTraditional, English, French, German, Japanese, Korean }
-    public enum RuntimePlatform { OSXEditor, WindowsEditor, LinuxEditor, LinuxPlayer, Android, IPhonePlayer }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum RuntimePlatform { OSXEditor, LinuxPlayer, Android, IPhonePlayer }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
@@ -155,17 +155,11 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip) { }
     }
 
-    /// <summary>Keeps its triggers; plays no animation.</summary>
+    /// <summary>Prints each trigger set; plays no animation, so a reset has nothing to drop.</summary>
     public class Animator : Behaviour
     {
-        readonly HashSet<string> m_triggers = new HashSet<string>();
-        public void SetTrigger(string name)
-        {
-            Debug.Log("Animator of " + this.name + ": trigger " + name);
-            m_triggers.Add(name);
-        }
-        public void ResetTrigger(string name) { m_triggers.Remove(name); }
-        public bool GetBool(string name) { return m_triggers.Contains(name); }
+        public void SetTrigger(string name) { Debug.Log("Animator of " + this.name + ": trigger " + name); }
+        public void ResetTrigger(string name) { }
     }
 
     /// <summary>A real HTTP GET, done when the object is made (the coroutine that yields it
