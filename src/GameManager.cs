@@ -188,8 +188,8 @@ public class GameManager : MonoBehaviour {
 		for (int i = 0; i < HelpMaxPage; i++) 
 		{
 			// Per-page key is "Tips<page>_<level>", with the page first. This is the reverse order
-			// from "PageOpOver<level>_<page>".
-			if ((PlayerPrefs.GetInt("Tips"+( i + 1) +"_" + cur_level, 0) == 1)||GetInstance().GetAllTip_allGame()||GameManager.GetInstance().GetAllTips(cur_level))
+			// from "PageOpOver<level>_<page>". Page 1 is owned as GetFristTips has it (free in level 1).
+			if ((PlayerPrefs.GetInt("Tips"+( i + 1) +"_" + cur_level, 0) == 1)||(i==0&&GetFristTips(cur_level))||GetInstance().GetAllTip_allGame()||GameManager.GetInstance().GetAllTips(cur_level))
 				buyPageCount.Add (i+1);
 		}
 

@@ -282,25 +282,45 @@ public class PanelTests : GameTest
     }
 
     [Fact]
-    public void HelpPanel_PagesWithinTheLevelAndCloses()
+    public void HelpPanel_FreeFirstPageThenATipPerPageThenTheStore()
     {
         Boot("game");
         GM.AddGold(6);
-        Do("click uiPanel/mask/root/Button_Help");
+        Do("click uiPanel/mask/root/Button_Help", "click helpPanel/root/last");
         Assert.Equal(readTipData.getInfo(1, 1), TextOf("helpPanel/root/info"));
-        Assert.NotEqual("", TextOf("helpPanel/root/info"));
-        Assert.Equal("6", TextOf("helpPanel/root/gold"));
-        Do("click helpPanel/root/last");
-        Assert.Equal(readTipData.getInfo(1, 1), TextOf("helpPanel/root/info"));
+        Assert.False(Shown("Canvas_ui/Root/helpPanel/root/lock"));
         Do("click helpPanel/root/next");
+        Assert.Equal("", TextOf("helpPanel/root/info"));
+        Assert.Equal("4", TextOf("helpPanel/root/lock/tips"));
+        Do("click helpPanel/root/lock/unlock");
         Assert.Equal(readTipData.getInfo(1, 2), TextOf("helpPanel/root/info"));
+        Assert.False(Shown("Canvas_ui/Root/helpPanel/root/lock"));
         for (int i = 0; i < 8; i++) Do("click helpPanel/root/next");
-        Assert.Equal(readTipData.getInfo(1, 7), TextOf("helpPanel/root/info"));
-        Do("click helpPanel/root/last");
-        Assert.Equal(readTipData.getInfo(1, 6), TextOf("helpPanel/root/info"));
+        GM.ChangeTipsCount(-3);
+        Assert.Equal("0", TextOf("helpPanel/root/lock/tips"));
+        Do("click helpPanel/root/lock/unlock");
+        Assert.True(Shown("Canvas_ui/Root/storePanel"));
+        Assert.Equal("", TextOf("helpPanel/root/info"));
         Do("click helpPanel/root/close", "wait 0.5");
         Assert.False(Shown("Canvas_ui/Root/helpPanel"));
         Assert.Equal(6, GM.getGoldCount());
+        Assert.True(GM.GetLevelTips(1, 2));
+    }
+
+    [Fact]
+    public void HelpPanel_Level2PageBoughtWithGoldAllTipsOwnsTheRest()
+    {
+        GameManager.cur_level = 2;
+        Boot("game");
+        GM.AddGold(6);
+        Do("click uiPanel/mask/root/Button_Help");
+        Assert.Equal("1", TextOf("helpPanel/root/gold"));
+        Assert.Equal(readTipData.getInfo(2, 1), TextOf("helpPanel/root/info"));
+        Assert.NotEqual("", TextOf("helpPanel/root/info"));
+        Do("click helpPanel/root/next");
+        Assert.True(Shown("Canvas_ui/Root/helpPanel/root/lock"));
+        GameManager.payManager.OnBuy(PayManager.ALLTIP);
+        Assert.Equal(readTipData.getInfo(2, 2), TextOf("helpPanel/root/info"));
     }
 
     [Fact]
