@@ -122,8 +122,8 @@ public static partial class Scenes
         home.SetActive(true);
     }
 
-    /// <summary>The game scene's UI (uiManager) and inventory (gameSceneManager); as the loading
-    /// scene would, it tells the GameManager the level is loaded.</summary>
+    /// <summary>The game scene's UI (uiManager), inventory (gameSceneManager) and story objects;
+    /// as the loading scene would, it tells the GameManager the level is loaded.</summary>
     static void Game()
     {
         GameObject ui = Go(GameObject.Find("Canvas_ui/Root").transform, "uiPanel");
@@ -135,7 +135,22 @@ public static partial class Scenes
         ui.AddComponent<uiManager>();
         ui.SetActive(true);
         Go(ui.transform, "bag", typeof(gameSceneManager));
+        Story(Go(GameObject.Find("Canvas_scene").transform, "story").transform);
         GameManager.GetInstance().loadOver();
+    }
+
+    /// <summary>The objects a level scene holds that start the story panels, each tap one call
+    /// with ids of Data/talkInfo and Data/seleInfo.</summary>
+    static void Story(Transform story)
+    {
+        GameManager gm = GameManager.GetInstance();
+        OnClick(Img(story, "talk"), () => gm.showTalk(1));
+        OnClick(Img(story, "sele"), () => gm.showSele(1));
+        OnClick(Img(story, "CLP"), () => gm.showCLP("钥匙碎片"));
+        OnClick(Img(story, "dead"), () => gm.showDead(2, 1, "天黑了……", 2f));
+        OnClick(Img(story, "tip"), () => gm.showTip(1));
+        OnClick(Img(story, "tipTime"), () => gm.showTip(1, 3f));
+        OnClick(Img(story, "sleep"), () => gm.showSelep(1, 2f));
     }
 
     static Dictionary<string, Action<Transform>> s_puzzles;

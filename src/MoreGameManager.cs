@@ -66,7 +66,9 @@ public class MoreGameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Opens the view under parentPath once both lists are read, if the more-games list has games.
+    /// Opens the view under parentPath once both lists are read, if its list has games: the home
+    /// strip (parentPath "homeMoreGameRoot", found through the home panel, whose root may be
+    /// hidden) on the home-icon list, other views on the more-games list.
     /// </summary>
     public void showGameAD(string viewPath, string parentPath)
     {
@@ -79,9 +81,10 @@ public class MoreGameManager : MonoBehaviour
         {
             yield return null;
         }
-        if (iconInfo.Count > 0)
+        bool home = parentPath == "homeMoreGameRoot";
+        if ((home ? iconInfo_icon : iconInfo).Count > 0)
         {
-            PanelManager.GetInstance().LoadOther(viewPath, GameObject.Find(parentPath).transform);
+            PanelManager.GetInstance().LoadOther(viewPath, home ? homePanel.instance.transform.Find("root/homeMoreGameRoot") : GameObject.Find(parentPath).transform);
         }
     }
 }

@@ -159,6 +159,21 @@ public class PanelTests : GameTest
     }
 
     [Fact]
+    public void StoryObject_AChoiceLeadsToItsTalk()
+    {
+        Boot("game");
+        Do("click Canvas_scene/story/sele");
+        Assert.Equal("你是谁？", TextOf("selePanel/info/1/Text"));
+        Do("click selePanel/info/1", "wait 1.4");
+        Assert.False(Shown("Canvas_talk/Root/selePanel"));
+        Assert.Equal(Talk1[0], TextOf("talkPanel/info/Text"));
+        Do("click talkPanel/next", "click talkPanel/quickOverTalkClick");
+        Assert.Equal(Talk1[1], TextOf("talkPanel/info/Text"));
+        Do("click talkPanel/pass", "wait 0.4");
+        Assert.False(Shown("Canvas_talk/Root/talkPanel"));
+    }
+
+    [Fact]
     public void TalkPanel_TypesOutEachLineThenCallsBack()
     {
         Boot("game");

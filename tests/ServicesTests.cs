@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -14,11 +15,15 @@ public class ServicesTests : GameTest
 {
     static readonly string Server = Serve();
 
+    /// <summary>Files the server answers with this text instead of stubs/server's.</summary>
+    static readonly Dictionary<string, string> Replaced = new Dictionary<string, string>();
+
     public ServicesTests()
     {
         GameManager.MoreGameURL = Server;
         GameManager.updataURL = Server.TrimEnd('/');
         Engine.InstalledVersionCode = 1;
+        Replaced.Clear();
     }
 
     /// <summary>stubs/server over HTTP on a free port of 127.0.0.1.</summary>
@@ -40,7 +45,8 @@ public class ServicesTests : GameTest
             {
                 HttpListenerContext c = http.GetContext();
                 string file = Path.Combine(dir, Path.GetFileName(c.Request.Url.AbsolutePath));
-                if (File.Exists(file)) c.Response.OutputStream.Write(File.ReadAllBytes(file));
+                if (Replaced.TryGetValue(Path.GetFileName(file), out string text)) c.Response.OutputStream.Write(System.Text.Encoding.UTF8.GetBytes(text));
+                else if (File.Exists(file)) c.Response.OutputStream.Write(File.ReadAllBytes(file));
                 else c.Response.StatusCode = 404;
                 c.Response.Close();
             }
@@ -89,6 +95,15 @@ public class ServicesTests : GameTest
         Do("click moreGameBtn");
         Assert.Equal(new[] { "game1", "game2", "game3" }, Icons("moreGamePanel"));
         Assert.Contains("OpenURL: http://www.studio.example/games/3", Said("click item(Clone)/3/goto"));
+    }
+
+    [Fact]
+    public void HomeStripOpensOnItsOwnListUnderTheHiddenHome()
+    {
+        Replaced["moregame_628.txt"] = "";
+        Boot("home");
+        Do("click homePanel/root/restartBtn", "wait 1", "click restartPanel/root/quxiao", "wait 0.5");
+        Assert.Equal(new[] { "game1", "game2" }, Icons("homeMoreGame"));
     }
 
     [Fact]
@@ -175,6 +190,16 @@ public class ServicesTests : GameTest
         Boot("home");
         Do("wait 0.5");
         Assert.Equal(shown, Shown("Canvas_ui/Root/upDataPanel"));
+    }
+
+    [Fact]
+    public void UpdatePanelDownloadsFromTheFilesAddressAndCloses()
+    {
+        Boot("home");
+        Do("wait 0.5");
+        Assert.Contains("OpenURL: http://www.studio.example/download/628.apk", Said("click upDataPanel/root/download"));
+        Do("click upDataPanel/root/close", "wait 0.5");
+        Assert.False(Shown("Canvas_ui/Root/upDataPanel"));
     }
 
     [Fact]
