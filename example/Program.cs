@@ -108,15 +108,22 @@ public static class Program
 
     static PointerEventData Pointer() { return new PointerEventData(EventSystem.current); }
 
+    /// <summary>A pointer event, as the event system's raycast delivers it: it sees graphics, so an
+    /// object that only a collider makes tappable (a sprite) gets OnMouse… alone.</summary>
+    static void Send<T>(GameObject go, ExecuteEvents.EventFunction<T> e) where T : IEventSystemHandler
+    {
+        if (go.GetComponent<Graphic>() != null || go.GetComponent<Collider>() == null) ExecuteEvents.Execute(go, Pointer(), e);
+    }
+
     static void Down(GameObject go)
     {
-        ExecuteEvents.Execute(go, Pointer(), ExecuteEvents.pointerDownHandler);
+        Send(go, ExecuteEvents.pointerDownHandler);
         Engine.SendMouseEvent(go, "OnMouseDown");
     }
 
     static void Up(GameObject go)
     {
-        ExecuteEvents.Execute(go, Pointer(), ExecuteEvents.pointerUpHandler);
+        Send(go, ExecuteEvents.pointerUpHandler);
         Engine.SendMouseEvent(go, "OnMouseUp");
     }
 
@@ -132,7 +139,7 @@ public static class Program
         }
         Down(go);
         Up(go);
-        ExecuteEvents.Execute(go, Pointer(), ExecuteEvents.pointerClickHandler);
+        Send(go, ExecuteEvents.pointerClickHandler);
         Engine.SendMouseEvent(go, "OnMouseUpAsButton");
     }
 

@@ -17,7 +17,8 @@ public static partial class Scenes
         puzzles["Change_picture_op_g7_s1_2"] = view =>
         {
             var p = Puzzle<Change_picture_op_g7_s1_2>(view, "1");
-            p.item_btn = Imgs(view, "b0", "b1", "b2");
+            // sprite keys: only their collider takes a tap, and btnClick_one hands it to the view
+            p.item_btn = Array.ConvertAll(new[] { "b0", "b1", "b2" }, b => Go(view, b, typeof(BoxCollider), typeof(btnClick_one)).transform);
             foreach (Transform b in p.item_btn)
                 for (int i = 1; i <= 4; i++) Img(b, i + "", false);
             p.start = new[] { 1, 1, 1 };

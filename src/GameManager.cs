@@ -516,6 +516,7 @@ public class GameManager : MonoBehaviour {
 
 	public void loadOver()
 	{
+		setHaveOverPage();
 		if (是否是审核包) {
 			return;
 		}

@@ -23,6 +23,7 @@ public class LianLianKan : baseGuizi
     /// Re-enables every button and hides the matched marks on each show.
     /// </summary>
     void OnEnable() {
+        base.OnEnable();
         for (int i = 0; i < btns.Length; i++)
         {
             btns[i].GetComponent<Image>().raycastTarget = true;

@@ -159,14 +159,14 @@ public class FillGameController : MonoBehaviour
         {
             string itemName = "g2_s10_300Can";
             gameSceneManager.instance.getItem(item1, itemName, 1);
-            GameManager.GetInstance().changeCurPage(47);
+            GameManager.GetInstance().changeCurPage(6);
             return true;
         }
         else if (ShampooScript.Instance.CurrentAmount == 300)
         {
             string itemName = "g2_s10_300Shampoo";
             gameSceneManager.instance.getItem(item2, itemName, 1);
-            GameManager.GetInstance().changeCurPage(47);
+            GameManager.GetInstance().changeCurPage(6);
             return true;
         }
         return false;

@@ -31,6 +31,7 @@ public class g5_daying : baseGuizi {
     /// </summary>
     void OnEnable()
     {
+        base.OnEnable();
         //默认都是1
         for (int i = 0; i < x; i++)
         {

@@ -58,6 +58,7 @@ public class jisuanqiPassWord_g7_s2_6 : baseGuizi
 
     void OnEnable()
     {
+        base.OnEnable();
         init();
     }
 

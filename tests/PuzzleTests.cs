@@ -56,6 +56,8 @@ public class PuzzleTests : GameTest
                 Assert.All(p.完成后要打开的物体列表, o => Assert.True(o.activeInHierarchy, o.name + " is not shown"));
                 Assert.Equal(1, SQLManager.GetInstance().GetOverGuiZi(p.LevelInGame, p.sceneInGame, int.Parse(p.CallOverMethodString)));
             }
+            else if (line.StartsWith("expect order ")) // expect order PATH A,B,..: its children's names in sibling order
+                Assert.Equal(words[2].Split(' ')[1], string.Join(",", Find(words[2].Split(' ')[0]).transform.Cast<Transform>().Select(t => t.name)));
             else if (words[0] == "expect")
             {
                 GameObject go = Find(words[2].Split(' ')[0]);
