@@ -8,7 +8,8 @@ using Xunit;
 /// <summary>Every puzzle scene of the host, solved (or used) from typed commands alone. The
 /// scripts are in solutions/*.txt: "## CLASS", then host commands, "restart" (a new run on the
 /// same save) and checks: "expect solved", "expect active PATH", "expect inactive PATH",
-/// "expect text PATH TEXT" (\n a line break), "expect said TEXT" (printed by the command before).</summary>
+/// "expect text PATH TEXT" (\n a line break), "expect said TEXT" (printed by the command
+/// before), "expect order PATH A,B,..." (its children's names in order).</summary>
 public class PuzzleTests : GameTest
 {
     static Dictionary<string, string[]> Scripts()
@@ -52,6 +53,8 @@ public class PuzzleTests : GameTest
                 Assert.Equal(1, SQLManager.GetInstance().GetOverGuiZi(p.LevelInGame, p.sceneInGame, int.Parse(p.CallOverMethodString)));
             }
             else if (line.StartsWith("expect said ")) Assert.Contains(words[2], said);
+            else if (line.StartsWith("expect order "))
+                Assert.Equal(words[2].Split(' ')[1], string.Join(",", Find(words[2].Split(' ')[0]).transform.Cast<Transform>().Select(t => t.name)));
             else if (words[0] == "expect")
             {
                 GameObject go = Find(words[2].Split(' ')[0]);
