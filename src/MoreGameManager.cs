@@ -5,8 +5,8 @@ using UnityEngine;
 /// <summary>
 /// Downloads the more-games lists once: GameManager.MoreGameURL + "moregame_" + GameID + ".txt"
 /// for the more-games panels and "homeicon_" + GameID + ".txt" for the home strip. Plain text, one
-/// game a line, "key|icon|address": key an int from 1 up, icon a file name under MoreGameURL,
-/// address what a click opens.
+/// game a line, "key|icon|address": key counting 1, 2, 3... with no gap, icon a file name under
+/// MoreGameURL, address what a click opens.
 /// </summary>
 public class MoreGameManager : MonoBehaviour
 {
