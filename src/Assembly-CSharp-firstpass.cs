@@ -47,6 +47,7 @@ public class WRText : MonoBehaviour
     public void SetInfo(int index)
     {
         DeleteFile(Application.persistentDataPath, "MyData.txt");
+        infoall[index] = "1";
         bool one = false;
         bool two = false;
         bool thr = false;

@@ -163,7 +163,7 @@ public class BalanceController : MonoBehaviour {
 		isRotating = true;
 		transform.GetChild (0).DOLocalRotate (new Vector3 (0, 0, 10), 0.7f, RotateMode.Fast).SetEase (Ease.OutCirc).OnKill(delegate() {
 			isRotating = false;
-			returnBtn.SetActive(false);
+			returnBtn.SetActive(true);
 		});
 		transform.GetChild (0).GetChild (0).DOLocalRotate (new Vector3 (0, 0, -10), 0.7f).SetEase (Ease.OutCirc);
 		transform.GetChild (0).GetChild (1).DOLocalRotate (new Vector3 (0, 0, -10), 0.7f).SetEase (Ease.OutCirc);

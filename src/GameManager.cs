@@ -986,6 +986,9 @@ public class GameManager : MonoBehaviour {
 		print (22);
 		timerManager.GetInstance().addTimer(0.1f, delegate (int timerID, object userData) { 
 			print (33);
+			if (talkPanelOBJ != null) {
+				talkPanelOBJ.GetComponent<readMessagePanel> ().close ();
+			}
 			talkPanelOBJ = PanelManager.GetInstance ().LoadOther ("Prefabs/public/talkPanel",GameObject.Find(root).transform) as GameObject;
 			talkPanelOBJ.GetComponent<readMessagePanel> ().showTalk (id,CB);
 		});
@@ -1018,8 +1021,10 @@ public class GameManager : MonoBehaviour {
 	}
 	IEnumerator closeCoro(int second)
 	{
+		GameObject panel = waitingPanel;
 		yield return new WaitForSeconds(second);
-		closeWaiting_();
+		if (waitingPanel == panel)
+			closeWaiting_();
 
 	}
 
@@ -1108,13 +1113,12 @@ public class GameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Adds the id to a comma list and returns true only the first time. Contains is a substring
-	/// test, so an id that is part of an existing one counts as already present.
+	/// Adds the id to a comma list and returns true only the first time.
 	/// </summary>
 	bool regestCLPKey(string id_string)
 	{
 		string st = PlayerPrefs.GetString("allclpItems", string.Empty);
-		if (st.Contains (id_string)) {
+		if (Array.IndexOf (st.Split (','), id_string) >= 0) {
 			return false;
 		}
 		if (st == string.Empty) {
@@ -1131,7 +1135,7 @@ public class GameManager : MonoBehaviour {
 	public void regestEndEventKey(string id_string)
 	{
 		string st = PlayerPrefs.GetString("EndEventKey", string.Empty);
-		if (st.Contains (id_string)) {
+		if (Array.IndexOf (st.Split (','), id_string) >= 0) {
 			return;
 		}
 		if (st == string.Empty) {
@@ -1147,7 +1151,7 @@ public class GameManager : MonoBehaviour {
 	bool regestKey(string id_string)
 	{
 		string st = PlayerPrefs.GetString("CJManagerText", string.Empty);
-		if (st.Contains (id_string)) {
+		if (Array.IndexOf (st.Split (','), id_string) >= 0) {
 			return false;
 		}
 		if (st == string.Empty) {

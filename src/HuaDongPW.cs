@@ -29,11 +29,13 @@ public class HuaDongPW : baseGuizi
         for (int i = 0; i < black.Length; i++)
         {
             black[i].GetChild(1).gameObject.SetActive(true);
+            black[i].GetChild(0).gameObject.SetActive(false);
         }
 
         for (int i = 0; i < white.Length; i++)
         {
             white[i].GetChild(0).gameObject.SetActive(true);
+            white[i].GetChild(1).gameObject.SetActive(false);
         }
     }
 

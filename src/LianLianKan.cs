@@ -20,10 +20,11 @@ public class LianLianKan : baseGuizi
     }
 
     /// <summary>
-    /// Re-enables every button and hides the matched marks on each show.
+    /// Re-enables every button, hides the matched marks and drops the first pick on each show.
     /// </summary>
     void OnEnable() {
         base.OnEnable();
+        curBtn = null;
         for (int i = 0; i < btns.Length; i++)
         {
             btns[i].GetComponent<Image>().raycastTarget = true;

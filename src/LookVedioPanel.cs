@@ -70,10 +70,8 @@ public class LookVedioPanel : MonoBehaviour
                 // Default options, with no result callback set here.
                 UnityEngine.Advertisements.ShowOptions options = new UnityEngine.Advertisements.ShowOptions();
                 UnityEngine.Advertisements.Advertisement.Show("rewardedVideo", options);
+                PlayerPrefs.SetInt("lookVedio", 1);
             }
-            // The flag is stored even when no ad was ready, so the button is disabled on the next
-            // opening.
-            PlayerPrefs.SetInt("lookVedio", 1);
         }
         else if (com == pj_btn)
         {

@@ -57,9 +57,8 @@ public class YunbuAD : ADBase
     public override void PlayNorVideo()
     {
 
-        // Because AdIsReady is also true when only a video is ready, showInterstitial can be
-        // called with no interstitial loaded.
-        if (AdIsReady())
+        // AdIsReady also counts a ready video, so the interstitial is asked for itself.
+        if (currentActivity != null && currentActivity.Call<bool>("hasInterstitial"))
         {
             currentActivity.Call("showInterstitial");
         }

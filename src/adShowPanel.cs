@@ -70,10 +70,9 @@ public class adShowPanel : MonoBehaviour
                 if (cur_lookTimes == 2)
                 {
                     GameManager.GetInstance().ChangeTipsCount(1);
-                    // The reward count is read and incremented but never written back, so _count
-                    // is always 1 here and only the first achievement can trigger.
                     int _count = PlayerPrefs.GetInt("getRewardCount", 0);
                     _count++;
+                    PlayerPrefs.SetInt("getRewardCount", _count);
                     if (_count == 1)
                     {
                         GameManager.GetInstance().showCJ("天降提示");

@@ -104,7 +104,7 @@ public class click_by_one_by_g7_s4 : baseGuizi
                         onOpen();
                         isOver = true;
                     });
-
+                    return true;
                 }
                 return false;
             }

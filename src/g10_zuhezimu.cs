@@ -66,7 +66,10 @@ public class g10_zuhezimu : baseGuizi
             // letter it adds.
             nn = shows[nowSele].Find(go.name);
             nn.gameObject.SetActive(true);
-            value[nowSele] += go.name;
+            if (!value[nowSele].Contains(go.name))
+            {
+                value[nowSele] += go.name;
+            }
         }
         else
         {

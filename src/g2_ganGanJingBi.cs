@@ -87,6 +87,11 @@ public class FillGameController : MonoBehaviour
                 Return.SetActive(true);
             }
         }
+        else
+        {
+            isFilling = false;
+            Return.SetActive(true);
+        }
 
         }
     }

@@ -16,6 +16,7 @@ public class g3_changeColor : baseGuizi
 
 
     int count = 0;
+    bool swapping = false;
     int[] num = new int[] { 0, 0, 0, 0 };
     string ball = "g3_whiteBall";
 
@@ -148,8 +149,9 @@ public class g3_changeColor : baseGuizi
     //最终确认，交换
     void okClick(Transform go)
     {
-        if (hasChildShow(put) == null || hasChildShow(get) != null)
+        if (swapping || hasChildShow(put) == null || hasChildShow(get) != null)
             return;
+        swapping = true;
         // Count rises on every swap and is not restored from the save, so a reload starts the
         // four-swap count again.
         count++;
@@ -171,6 +173,7 @@ public class g3_changeColor : baseGuizi
             getImg.color = new Color(1, 1, 1, 0);
 
             getObj.SetActive(true);
+            swapping = false;
         });
         seq.Append(getImg.DOFade(1, 1));
 

@@ -199,9 +199,7 @@ public class g7_youxipan : baseGuizi {
 				return false;
 			}else if(grid[x, y + 1] == 2){
 				bally += movey;
-				// movey is already added to bally, so the tween aims one cell further than the
-				// stored position.
-				s.Append(ball.DOLocalMoveY(bally + movey, time));
+				s.Append(ball.DOLocalMoveY(bally, time));
 				y ++;
 				return false;
 			}

@@ -33,10 +33,10 @@ public class jisuanqiPassWord_g7_s2_6 : baseGuizi
     {
 
         char[] bb = info.ToCharArray();
-        // Four display slots; input longer than 4 characters would overflow cc.
+        // Four display slots; characters past the fourth are not shown.
         string[] cc = new string[4] { string.Empty, string.Empty, string.Empty, string.Empty };
 
-        for (int i = 0; i < bb.Length; i++)
+        for (int i = 0; i < bb.Length && i < cc.Length; i++)
         {
             cc[i] = bb[i] + "";
         }

@@ -124,7 +124,7 @@ public class putItem_op_canGet_反复操作_倒水 : baseGuizi
             return;
         }
         GameObject seleOBJ = gameSceneManager.instance.GetSelectOBJ();
-        if (seleOBJ != null && useItems.Contains(seleOBJ.name))
+        if (seleOBJ != null && Array.IndexOf(useItems.Split(','), seleOBJ.name) >= 0)
         {
             if (!GetCanOp())
             {

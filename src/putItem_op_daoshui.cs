@@ -160,8 +160,8 @@ public class putItem_op_daoshui : baseGuizi
                 int other_cur_level = getCurWolt(seleOBJ.name);
                 print("other_cur_level" + other_cur_level);
 
-                // An empty source cup has nothing to pour.
-                if (other_cur_level == 0)
+                // An empty source cup has nothing to pour, and a cup does not pour into itself.
+                if (other_cur_level == 0 || nowSelectItemName == selfName)
                 {
                     return;
                 }

@@ -133,6 +133,11 @@ public class putItem_op_s2_8_chuiDZ : baseGuizi
                 else
                 {
                     itemRoot.Find(seleOBJ.name).gameObject.SetActive(true);
+                    if (seleOBJ.name == "g7_木元素球-已激活")
+                    {
+                        itemRoot.Find("g7_植物种子/2").gameObject.SetActive(true);
+                        itemRoot.Find("g7_植物种子/1").gameObject.SetActive(false);
+                    }
                     if (animPut && itemRoot.Find(seleOBJ.name).GetComponent<UnityEngine.UI.Image>() != null)
                     {
                         // Zero-duration tweens set alpha and scale to 0 before the item animates

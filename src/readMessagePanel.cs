@@ -77,6 +77,8 @@ public class readMessagePanel : MonoBehaviour {
 
 
 	private void showTextNext(){
+		if (nextText == null)
+			return;
 		nextText.DOText (string.Empty, 0.5f).OnKill(showTextNext1);
 	}
 

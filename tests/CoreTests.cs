@@ -364,8 +364,9 @@ public class CoreTests : GameTest
         Assert.False(GM.GetEventIsOk("door") || GM.GetEventIsOk("box"));
         Assert.Equal("", PlayerPrefs.GetString("allEvent"));
 
+        GM.showCLP("piece12");
         GM.showCLP("piece1");
-        GM.showCLP("piece2");
-        Assert.Equal("piece1,piece2", PlayerPrefs.GetString("allclpItems"));
+        GM.showCLP("piece1");
+        Assert.Equal("piece12,piece1", PlayerPrefs.GetString("allclpItems"));
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Puzzles whose check needs more than a solution script.</summary>
@@ -16,6 +17,37 @@ public class PuzzlePlayTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("PageOpOver1_6", 0));
         Assert.NotNull(gameSceneManager.instance.transform.Find("g2_s10_300Shampoo"));
         Assert.True(back.activeSelf && back == null, "Return is shown again and its click closes the view");
+    }
+
+    [Fact]
+    public void PouringIntoAFullContainerLeavesReturnShown()
+    {
+        Boot("FillGameController");
+        Find("can").GetComponent<Image>().sprite.name = "g2_s10_FullCan";
+        Do("give g2_s10_HalfShampooBottle", "select g2_s10_HalfShampooBottle", "click can");
+        Assert.True(Find("FillGameController/return").activeSelf);
+    }
+
+    [Fact]
+    public void PuttingTheWoodBallWithoutTheFlightSwapsTheSeed()
+    {
+        Boot("putItem_op_s2_8_chuiDZ");
+        Find("putItem_op_s2_8_chuiDZ").GetComponent<putItem_op_s2_8_chuiDZ>().putFlyAnim = false;
+        Do("give g7_木元素球-已激活", "select g7_木元素球-已激活", "click putItem_op_s2_8_chuiDZ/click");
+        Assert.True(Find("itemRoot/g7_植物种子/2").activeSelf);
+        Assert.False(Find("itemRoot/g7_植物种子/1").activeSelf);
+    }
+
+    [Fact]
+    public void TileFlipsAreResetWhenThePuzzleIsShownAgain()
+    {
+        Boot("HuaDongPW");
+        Do("click btn/2/0");
+        GameObject view = Find("Canvas_scene/PanelRoot/HuaDongPW");
+        view.SetActive(false);
+        view.SetActive(true);
+        Assert.True(Find("btn/2/0").activeSelf);
+        Assert.False(Find("btn/2/1").activeSelf);
     }
 
     [Fact]

@@ -106,6 +106,7 @@ public class ServicesTests : GameTest
         Do(look);
         Assert.Equal(5, Tips());
         Assert.Equal(otherInfo.getInfo(336), Find("messageBox/root/message").GetComponent<Text>().text);
+        Assert.Equal(1, PlayerPrefs.GetInt("getRewardCount"));
     }
 
     [Fact]
