@@ -109,14 +109,14 @@ public class WRText : MonoBehaviour
     private void CreateFile(string path, string name, string info)
     {
         StreamWriter sw;
-        FileInfo t = new FileInfo(path + "//" + name);
-        if (!t.Exists)
+        FileInfo file = new FileInfo(path + "//" + name);
+        if (!file.Exists)
         {
-            sw = t.CreateText();
+            sw = file.CreateText();
         }
         else
         {
-            sw = t.AppendText();
+            sw = file.AppendText();
         }
         sw.WriteLine(info);
         sw.Close();

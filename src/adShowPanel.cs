@@ -70,18 +70,18 @@ public class adShowPanel : MonoBehaviour
                 if (cur_lookTimes == 2)
                 {
                     GameManager.GetInstance().ChangeTipsCount(1);
-                    int _count = PlayerPrefs.GetInt("getRewardCount", 0);
-                    _count++;
-                    PlayerPrefs.SetInt("getRewardCount", _count);
-                    if (_count == 1)
+                    int rewardCount = PlayerPrefs.GetInt("getRewardCount", 0);
+                    rewardCount++;
+                    PlayerPrefs.SetInt("getRewardCount", rewardCount);
+                    if (rewardCount == 1)
                     {
                         GameManager.GetInstance().showCJ("天降提示");
                     }
-                    else if (_count == 3)
+                    else if (rewardCount == 3)
                     {
                         GameManager.GetInstance().showCJ("神仙救我");
                     }
-                    else if (_count == 6)
+                    else if (rewardCount == 6)
                     {
                         GameManager.GetInstance().showCJ("视频达人");
                     }

@@ -17,7 +17,7 @@ public class g3_changeColor : baseGuizi
 
     int count = 0;
     bool swapping = false;
-    int[] num = new int[] { 0, 0, 0, 0 };
+    int[] digits = new int[] { 0, 0, 0, 0 };
     string ball = "g3_whiteBall";
 
     void Start()
@@ -25,8 +25,7 @@ public class g3_changeColor : baseGuizi
         // The saved state is "putBall,getBall". Either part may be empty, and the default ","
         // restores nothing.
         string s = GetOtherInfo("changeColor",",",-1,-1);
-        string[] ss = new string[2];
-        ss = s.Split(',');
+        string[] ss = s.Split(',');
         if (ss[0] != string.Empty)
         {
             put.Find(ss[0]).gameObject.SetActive(true);
@@ -49,15 +48,15 @@ public class g3_changeColor : baseGuizi
     {
         int id = (int)obj[0];
         // Each dial wraps from 9 back to 0.
-        if (num[id] != 9)
+        if (digits[id] != 9)
         {
-            num[id]++;
+            digits[id]++;
         }
         else
         {
-            num[id] = 0;
+            digits[id] = 0;
         }
-        btns[id].Find("Text").GetComponent<Text>().text = num[id].ToString();
+        btns[id].Find("Text").GetComponent<Text>().text = digits[id].ToString();
         lightCheck();
     }
 
@@ -74,46 +73,46 @@ public class g3_changeColor : baseGuizi
             return;
         }
         string key = obj.name + saveOpenInfoKey;
-        string sen = string.Empty;
+        string ballName = string.Empty;
         if (obj.name.Contains("g3_whiteBall"))
         {
-            sen = "g3_whiteBall";
+            ballName = "g3_whiteBall";
         }
         else if (obj.name.Contains("g3_greenBall"))
         {
-            sen = "g3_greenBall";
+            ballName = "g3_greenBall";
         }
         else if (obj.name.Contains("g3_blueBall"))
         {
-            sen = "g3_blueBall";
+            ballName = "g3_blueBall";
         }
         else if (obj.name.Contains("g3_redBall"))
         {
-            sen = "g3_redBall";
+            ballName = "g3_redBall";
         }
         else if (obj.name.Contains("g3_yellowBall"))
         {
-            sen = "g3_yellowBall";
+            ballName = "g3_yellowBall";
         }
         else
         {
             return;
         }
-        GameObject clone = put.Find(sen).gameObject;
+        GameObject clone = put.Find(ballName).gameObject;
         clone.SetActive(true);
 
         Image im = clone.GetComponent<Image>();
         im.DOFade(0, 0);
-        put.Find(sen).DOScale(0, 0);
+        put.Find(ballName).DOScale(0, 0);
 
-        put.Find(sen).DOScale(1, 0.3f).SetEase(Ease.OutBack);
+        put.Find(ballName).DOScale(1, 0.3f).SetEase(Ease.OutBack);
         im.DOFade(1, 0.3f);
 
         gameSceneManager.instance.useItem(obj.name, true);
         SQLManager.GetInstance().ChangePutItemState(key, LevelInGame, sceneInGame, true);
 
         // Only the put side is saved, so the get side is saved as empty here.
-        SetOtherInfo("changeColor",sen+",",-1,-1);
+        SetOtherInfo("changeColor",ballName+",",-1,-1);
     }
     //从右边拿出
     void getClick(Transform go)
@@ -122,7 +121,7 @@ public class g3_changeColor : baseGuizi
         if (obj == null)
             return;
         ArrayList inventory = SQLManager.GetInstance().GetInventory();
-        int[] arr = new int[4] { 0, 0, 0, 0 };
+        int[] takenCopies = new int[4] { 0, 0, 0, 0 };
         for (int n = 0; n < inventory.Count; n++)
         {
             string name = (string)inventory[n];
@@ -130,12 +129,12 @@ public class g3_changeColor : baseGuizi
             {
                 // Inventory names end in one digit from 1 to 4. The first free index is used for
                 // the new copy, so a fifth copy of the same colour is not granted.
-                arr[int.Parse(name.Substring(name.Length - 1, 1)) - 1] = 1;
+                takenCopies[int.Parse(name.Substring(name.Length - 1, 1)) - 1] = 1;
             }
         }
-        for (int n = 0; n < arr.Length; n++)
+        for (int n = 0; n < takenCopies.Length; n++)
         {
-            if (arr[n] == 0)
+            if (takenCopies[n] == 0)
             {
                 obj.SetActive(false);
                 gameSceneManager.instance.getItem(getShow.Find(obj.name), obj.name + (n + 1), 1);
@@ -190,19 +189,19 @@ public class g3_changeColor : baseGuizi
     void lightCheck()
     {
         // Each four-digit combination maps to one light colour. Any other combination shows white.
-        if (num[0] == 8 && num[1] == 3 && num[2] == 4 && num[3] == 7)
+        if (digits[0] == 8 && digits[1] == 3 && digits[2] == 4 && digits[3] == 7)
         {
             changeLight("green");
         }
-        else if (num[0] == 1 && num[1] == 3 && num[2] == 2 && num[3] == 2)
+        else if (digits[0] == 1 && digits[1] == 3 && digits[2] == 2 && digits[3] == 2)
         {
             changeLight("blue");
         }
-        else if (num[0] == 4 && num[1] == 5 && num[2] == 6 && num[3] == 9)
+        else if (digits[0] == 4 && digits[1] == 5 && digits[2] == 6 && digits[3] == 9)
         {
             changeLight("red");
         }
-        else if (num[0] == 5 && num[1] == 6 && num[2] == 2 && num[3] == 9)
+        else if (digits[0] == 5 && digits[1] == 6 && digits[2] == 2 && digits[3] == 9)
         {
             changeLight("yellow");
         }

@@ -44,16 +44,16 @@ public class g3_door : baseGuizi
         int id = (int)obj[0];
         Debug.Log(id);
         //已经添加过的东西
-        GameObject hasGame = hasChildShow(btns[id]);
+        GameObject placedBall = hasChildShow(btns[id]);
         GameObject item = gameSceneManager.instance.GetSelectOBJ();
         // Clicking a filled socket returns its ball to the inventory instead of placing the
         // selected one.
-        if (hasGame != null)
+        if (placedBall != null)
         {
-            Debug.Log(hasGame.name);
+            Debug.Log(placedBall.name);
             //sql manager放回数据库
             hasChildShow(btns[id]).SetActive(false);
-            gameSceneManager.instance.getItem(showItems[id].Find(hasGame.name),putItem[id],1);
+            gameSceneManager.instance.getItem(showItems[id].Find(placedBall.name),putItem[id],1);
             SQLManager.GetInstance().ChangeGetItemState(putItem[id], LevelInGame, true);
             putItem[id] = string.Empty;
         }
@@ -66,23 +66,22 @@ public class g3_door : baseGuizi
                 {
                     string key = item.name + saveOpenInfoKey;
 
-                    Transform tra, ITEM = item.transform;
-                    tra = ITEM.Find("daoju");
+                    Transform icon = item.transform.Find("daoju");
                     // A copy of the item's "daoju" icon flies to the socket and is destroyed when
                     // the tween is killed. The socket image pops in after 0.5 s.
-                    Transform ItemClone = Instantiate<Transform>(tra, tra.position, tra.rotation, tra.parent);
+                    Transform ItemClone = Instantiate<Transform>(icon, icon.position, icon.rotation, icon.parent);
                     ItemClone.SetParent(uiManager.instance.transform, true);
 
                     timerManager.GetInstance().addTimer(0.5f, (id1, tr1) =>
                     {
-                        Transform A = tr1 as Transform;
-                        A.gameObject.SetActive(true);
-                        if (A.GetComponent<Image>() != null)
+                        Transform slot = tr1 as Transform;
+                        slot.gameObject.SetActive(true);
+                        if (slot.GetComponent<Image>() != null)
                         {
-                            A.GetComponent<Image>().DOFade(0, 0);
-                            A.DOScale(0, 0);
-                            A.DOScale(1, 0.3f).SetEase(Ease.OutBack);
-                            A.GetComponent<Image>().DOFade(1, 0.3f);
+                            slot.GetComponent<Image>().DOFade(0, 0);
+                            slot.DOScale(0, 0);
+                            slot.DOScale(1, 0.3f).SetEase(Ease.OutBack);
+                            slot.GetComponent<Image>().DOFade(1, 0.3f);
                         }
                     }, btns[id].GetChild(i));
                     ItemClone.DOMove(btns[id].position, 0.5f).OnKill(() => { DestroyObject(ItemClone.gameObject); });

@@ -26,12 +26,12 @@ public class g5_chuGuiPassword : baseGuizi
 
     void click(Transform go)
     {
-        int ID = int.Parse(go.GetComponent<Text>().text);
-        if (ID != 9)
+        int digit = int.Parse(go.GetComponent<Text>().text);
+        if (digit != 9)
         {
-            go.GetComponent<Text>().text = (ID + 1).ToString();
+            go.GetComponent<Text>().text = (digit + 1).ToString();
             // Button "1" writes value[0]. Digits wrap from 9 to 0.
-            value[int.Parse(go.name) - 1] = ID + 1;
+            value[int.Parse(go.name) - 1] = digit + 1;
         }
         else
         {

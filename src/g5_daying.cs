@@ -50,32 +50,32 @@ public class g5_daying : baseGuizi {
 	void click(Transform go){
 		// Button names are two digits, row then column, each 1 to 4; e.g. "23" toggles 13, 33, 22,
 		// 24 and itself, skipping neighbours off the 4x4 board.
-		int num = int.Parse(go.name);
-		if(num / 10 != 1)
+		int cell = int.Parse(go.name);
+		if(cell / 10 != 1)
 		{
-			GameObject go1 = show.Find((num - 10).ToString()).gameObject;
+			GameObject go1 = show.Find((cell - 10).ToString()).gameObject;
 			change(go1);
 		}
 
-		if(num / 10 != 4)
+		if(cell / 10 != 4)
 		{
-			GameObject go1 = show.Find((num + 10).ToString()).gameObject;
+			GameObject go1 = show.Find((cell + 10).ToString()).gameObject;
 			change(go1);
 		}
 
-		if(num % 10 != 1)
+		if(cell % 10 != 1)
 		{
-			GameObject go1 = show.Find((num - 1).ToString()).gameObject;
+			GameObject go1 = show.Find((cell - 1).ToString()).gameObject;
 			change(go1);
 		}
 
-		if(num % 10 != 4)
+		if(cell % 10 != 4)
 		{
-			GameObject go1 = show.Find((num + 1).ToString()).gameObject;
+			GameObject go1 = show.Find((cell + 1).ToString()).gameObject;
 			change(go1);
 		}
 
-		GameObject go2 = show.Find(num.ToString()).gameObject;
+		GameObject go2 = show.Find(cell.ToString()).gameObject;
 		change(go2);	
 
 		check();

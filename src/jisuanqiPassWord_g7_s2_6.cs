@@ -32,18 +32,18 @@ public class jisuanqiPassWord_g7_s2_6 : baseGuizi
     void set_showTextInfo(string info)
     {
 
-        char[] bb = info.ToCharArray();
+        char[] chars = info.ToCharArray();
         // Four display slots; characters past the fourth are not shown.
-        string[] cc = new string[4] { string.Empty, string.Empty, string.Empty, string.Empty };
+        string[] slotTexts = new string[4] { string.Empty, string.Empty, string.Empty, string.Empty };
 
-        for (int i = 0; i < bb.Length && i < cc.Length; i++)
+        for (int i = 0; i < chars.Length && i < slotTexts.Length; i++)
         {
-            cc[i] = bb[i] + "";
+            slotTexts[i] = chars[i] + "";
         }
 
         for (int i = 0; i < showTexts.Length; i++)
         {
-            showTexts[i].text = cc[i];
+            showTexts[i].text = slotTexts[i];
         }
     }
 

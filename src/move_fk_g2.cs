@@ -42,29 +42,29 @@ public class move_fk_g2 : baseGuizi
         // btnList holds the solved layout, row-major 1..x*y, for example 1..9 on 3 by 3.
         btnList = new int[xCount, yCount];
 
-        int ArrInt = 0;
+        int tileNumber = 0;
 
         for (int i = 0; i < xCount; i++)
         {
             for (int j = 0; j < yCount; j++)
             {
-                ArrInt++;
+                tileNumber++;
 
-                btnList[i, j] = ArrInt;
+                btnList[i, j] = tileNumber;
             }
         }
 
         list = new int[xCount, yCount];
 
-        ArrInt = 0;
+        tileNumber = 0;
 
         for (int i = 0; i < xCount; i++)
         {
             for (int j = 0; j < yCount; j++)
             {
-                ArrInt++;
+                tileNumber++;
 
-                list[i, j] = ArrInt;
+                list[i, j] = tileNumber;
 
             }
         }
@@ -120,15 +120,15 @@ public class move_fk_g2 : baseGuizi
         }
         isInit = true;
 
-        int indexNumbJJ = getINdexNumb(noneNumb);
+        int blankIndex = getINdexNumb(noneNumb);
 
-        if (indexNumbJJ == -1)
+        if (blankIndex == -1)
         {
             return;
         }
 
         // Moves the blank marker to where the blank tile was dealt.
-        PosRoot.Find("" + noneNumb).localPosition = PosRoot.Find("" + (indexNumbJJ + 1)).localPosition;
+        PosRoot.Find("" + noneNumb).localPosition = PosRoot.Find("" + (blankIndex + 1)).localPosition;
     }
 
     /// <summary>
@@ -136,19 +136,19 @@ public class move_fk_g2 : baseGuizi
     /// </summary>
     private int getINdexNumb(int numb)
     {
-        int a = 0;
+        int index = 0;
         for (int i = 0; i < xCount; i++)
         {
             for (int j = 0; j < yCount; j++)
             {
                 if (list[i, j] == numb)
                 {
-                    print(a);
-                    return a;
+                    print(index);
+                    return index;
                 }
                 else
                 {
-                    a++;
+                    index++;
                 }
             }
         }
@@ -281,28 +281,28 @@ public class move_fk_g2 : baseGuizi
      
 
         int Len = array.Count;
-        List<int> r = new List<int>();
+        List<int> usedIndices = new List<int>();
 
-        ArrayList objList2 = new ArrayList();
+        ArrayList shuffled = new ArrayList();
 
         System.Random ran = new System.Random();
 
         int count = 0;
-        while (r.Count < Len)
+        while (usedIndices.Count < Len)
         {
             int n = ran.Next(0, Len);
-            if (!r.Contains(n))
+            if (!usedIndices.Contains(n))
             {
-                r.Add(n);
-                objList2.Add(array[n]);
+                usedIndices.Add(n);
+                shuffled.Add(array[n]);
                 count++;
             }
         }
 
-        if (canPass(objList2)) {
-            return objList2;
+        if (canPass(shuffled)) {
+            return shuffled;
         }else {
-            return RandomSort(objList2);
+            return RandomSort(shuffled);
         }
 
     }

@@ -108,19 +108,19 @@ public class putItem_op_daoshui : baseGuizi
     {
         // The suffix is putItem_itemKey if set, otherwise saveOpenInfoKey, otherwise nothing. For
         // example, "cup" plus "A" gives "cupA".
-        string shortenKey = key;
+        string saveKey = key;
         if (putItem_itemKey == string.Empty)
         {
             if (saveOpenInfoKey != string.Empty)
             {
-                shortenKey += (saveOpenInfoKey);
+                saveKey += (saveOpenInfoKey);
             }
         }
         else
         {
-            shortenKey += (putItem_itemKey);
+            saveKey += (putItem_itemKey);
         }
-        return shortenKey;
+        return saveKey;
     }
 
     private void Click(Transform tr)
@@ -169,13 +169,13 @@ public class putItem_op_daoshui : baseGuizi
                 audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
 
                 // Free space left in the target. With a max of 9 and 4 inside, 5 more fits.
-                int cur_level = shui_maxLevel - cur_shui;
+                int freeSpace = shui_maxLevel - cur_shui;
 
                 // The source covers the free space, so the target ends up full.
-                if (other_cur_level >= cur_level)
+                if (other_cur_level >= freeSpace)
                 {
                     // Exact fit, so the source ends up empty, e.g. 5 poured into 5 free.
-                    if (other_cur_level == cur_level)
+                    if (other_cur_level == freeSpace)
                     {
                         print("直接倒满了");
                         gameSceneManager.instance.useItem(selfName, true);
@@ -201,9 +201,9 @@ public class putItem_op_daoshui : baseGuizi
 
                         // The remainder stays in the source cup. For example, 9 poured into 5 free
                         // leaves 4, stored under a cup-size key such as "shui_9ml".
-                        SetOtherInfo("shui_" + GetKey(nowSelectItemName), string.Empty + (other_cur_level - cur_level));
+                        SetOtherInfo("shui_" + GetKey(nowSelectItemName), string.Empty + (other_cur_level - freeSpace));
 
-                        print(nowSelectItemName + "---" + (other_cur_level - cur_level));
+                        print(nowSelectItemName + "---" + (other_cur_level - freeSpace));
 
                         gameSceneManager.instance.getItem(null, GetNewItem_pull(nowSelectItemName, false));
                     }

@@ -73,19 +73,19 @@ public class putItem_op_s2_8_chuiDZ : baseGuizi
     /// </summary>
     private string GetPutItemSaveKey(string key)
     {
-        string shortenKey = key;
+        string saveKey = key;
         if (putItem_itemKey == string.Empty)
         {
             if (saveOpenInfoKey != string.Empty)
             {
-                shortenKey += (saveOpenInfoKey);
+                saveKey += (saveOpenInfoKey);
             }
         }
         else
         {
-            shortenKey += (putItem_itemKey);
+            saveKey += (putItem_itemKey);
         }
-        return shortenKey;
+        return saveKey;
     }
 
     private void Click(Transform tr)
@@ -123,8 +123,8 @@ public class putItem_op_s2_8_chuiDZ : baseGuizi
                     Transform ItemClone;
                     ItemClone = GameObject.Instantiate(item, item.position, item.rotation, item.parent);
                     ItemClone.SetParent(uiManager.instance.transform);
-                    // op11 activates the slot after 0.5 s, matching the flight time.
-                    timerManager.GetInstance().addTimer(0.50f, op11, itemRoot.Find(seleOBJ.name));
+                    // onFlyArrived activates the slot after 0.5 s, matching the flight time.
+                    timerManager.GetInstance().addTimer(0.50f, onFlyArrived, itemRoot.Find(seleOBJ.name));
                     ItemClone.DOMove(click_btn.position, 0.5f).OnKill(delegate ()
                     {
                         GameObject.DestroyObject(ItemClone.gameObject);
@@ -149,7 +149,7 @@ public class putItem_op_s2_8_chuiDZ : baseGuizi
                     }
                 }
 
-                // With the fly animation, the completion check runs in op11 once the item is
+                // With the fly animation, the completion check runs in onFlyArrived once the item is
                 // visible.
                 if (!putFlyAnim && checkIsOk())
                 {
@@ -183,13 +183,13 @@ public class putItem_op_s2_8_chuiDZ : baseGuizi
                 }
                 if (noNothingToPutOBJ != null)
                 {
-                    noNothingToPutOBJ.gameObject.SetActive(true);
+                    noNothingToPutOBJ.SetActive(true);
                 }
             }
         }
     }
 
-    private void op11(int id, System.Object tr1)
+    private void onFlyArrived(int id, System.Object tr1)
     {
         var tr = (Transform)tr1;
         tr.gameObject.SetActive(true);
