@@ -110,9 +110,9 @@ public class BalanceController : MonoBehaviour {
 				addItemClick.SetActive(false);
 			} else {
 				if(!leftHasWeight){
-					addItemClick.gameObject.SetActive(true);
+					addItemClick.SetActive(true);
 				}else{
-					addItemClick.gameObject.SetActive(false);
+					addItemClick.SetActive(false);
 				}
 				weightsOnRight.GetChild (select).gameObject.SetActive (true);
 				RightWeight += weight;
@@ -216,7 +216,7 @@ public class BalanceController : MonoBehaviour {
 						LeftWeight +=35;
 					}
 				}else{
-					 item.transform.gameObject.SetActive(true);
+					 item.SetActive(true);
 					 LeftWeight += 35;
 					HasItem = true;
 				}

@@ -304,9 +304,8 @@ public class GameManager : MonoBehaviour {
 		}
 		else
 		{
-			string str=www.text;
-			var tempStr=str.Split('\n');
-			updata_apkURL=tempStr[1].Trim();
+			var lines=www.text.Split('\n');
+			updata_apkURL=lines[1].Trim();
 		}
 
 	}
@@ -327,7 +326,7 @@ public class GameManager : MonoBehaviour {
 
 	void showInChina()
 	{
-		GameObject panelOBJ=PanelManager.GetInstance().LoadOther("Prefabs/public/gotoChina",GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+		PanelManager.GetInstance().LoadOther("Prefabs/public/gotoChina",GameObject.Find("Canvas_ui/Root").transform);
 	}
 
 	/// <summary>
@@ -373,7 +372,7 @@ public class GameManager : MonoBehaviour {
 			showMessage ("提示", "给个评价吧！", goToPJ);
 		}
 
-		ADManager ad=GetInstance<ADManager>.Instance();
+		GetInstance<ADManager>.Instance();
 		payManager=GetInstance<PayManager>.Instance();
 		Application.targetFrameRate = 30;
 		// Keeps this manager across scene loads. The early return for the review build skips the
@@ -401,10 +400,10 @@ public class GameManager : MonoBehaviour {
 
 	public static bool CanShowFirstTip()
 	{
-		int flag1=PlayerPrefs .GetInt ("lookVedio", 0);
-		int flag2=PlayerPrefs .GetInt ("hasPJ", 0);
+		int lookVedio=PlayerPrefs .GetInt ("lookVedio", 0);
+		int hasPJ=PlayerPrefs .GetInt ("hasPJ", 0);
 
-		if (flag1==1&&flag2==1) {
+		if (lookVedio==1&&hasPJ==1) {
 			return true;
 		}
 		return false;
@@ -421,9 +420,8 @@ public class GameManager : MonoBehaviour {
 	}
 	public int GetCurScene()
 	{
-		int number=1;
 		// Defaults to scene 1 when this level has no saved scene.
-		return PlayerPrefs.GetInt("curScene_"+GetCurLevel(),number);
+		return PlayerPrefs.GetInt("curScene_"+GetCurLevel(),1);
 	}
 	public void SetCurScene(int numb)
 	{
@@ -1010,7 +1008,7 @@ public class GameManager : MonoBehaviour {
 
 	public void showSelep(int id, float time)
 	{
-		GameObject panelOBJ=PanelManager.GetInstance().LoadOther("Prefabs/public/sleepPanel",GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+		PanelManager.GetInstance().LoadOther("Prefabs/public/sleepPanel",GameObject.Find("Canvas_ui/Root").transform);
 		// The dialogue id is passed as timer user data and unboxed in showTipOBJ.
 		timerManager.GetInstance().addTimer(time, showTipOBJ, id);
 	}
@@ -1086,9 +1084,9 @@ public class GameManager : MonoBehaviour {
 	{
 
 		string st = PlayerPrefs.GetString("allEvent", string.Empty);
-		var t=st.Split (',');
-		for (int i = 0; i < t.Length; i++) {
-			PlayerPrefs.DeleteKey (t [i]);
+		var eventNames=st.Split (',');
+		for (int i = 0; i < eventNames.Length; i++) {
+			PlayerPrefs.DeleteKey (eventNames [i]);
 		}
 		PlayerPrefs.DeleteKey ("allEvent");
 	}

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class YunbuAD : ADBase
 {
     private AndroidJavaClass jc;
-    private AndroidJavaObject currentActivity;
+    private AndroidJavaObject sdk;
 
     private string sdkClase = "com.rentador.yunbuSDK.YunbuPay";
 
@@ -21,7 +21,7 @@ public class YunbuAD : ADBase
         jc = new AndroidJavaClass(sdkClase);
         // The static "instance" method returns the SDK object; every later call checks it for
         // null.
-        currentActivity = jc.CallStatic<AndroidJavaObject>("instance", new object[0]);
+        sdk = jc.CallStatic<AndroidJavaObject>("instance");
     }
 
     /// <summary>
@@ -34,23 +34,23 @@ public class YunbuAD : ADBase
             return true;
         }
 
-        if (currentActivity == null)
+        if (sdk == null)
             return false;
-        return currentActivity.Call<bool>("hasInterstitial");
+        return sdk.Call<bool>("hasInterstitial");
     }
 
     public override bool VideoIsReady()
     {
-        if (currentActivity == null)
+        if (sdk == null)
             return false;
-        return currentActivity.Call<bool>("hasVideo");
+        return sdk.Call<bool>("hasVideo");
     }
 
     public override void PlayRewardedVideo()
     {
         if (VideoIsReady())
         {
-            currentActivity.Call("PlayRewardedVideo", new object[] { true });
+            sdk.Call("PlayRewardedVideo", true);
         }
     }
 
@@ -58,14 +58,14 @@ public class YunbuAD : ADBase
     {
 
         // AdIsReady also counts a ready video, so the interstitial is asked for itself.
-        if (currentActivity != null && currentActivity.Call<bool>("hasInterstitial"))
+        if (sdk != null && sdk.Call<bool>("hasInterstitial"))
         {
-            currentActivity.Call("showInterstitial");
+            sdk.Call("showInterstitial");
         }
         else if (VideoIsReady())
         {
             // The false argument plays the video as a normal ad rather than a rewarded one.
-            currentActivity.Call("PlayRewardedVideo", new object[] { false });
+            sdk.Call("PlayRewardedVideo", false);
         }
     }
 
@@ -79,9 +79,9 @@ public class YunbuAD : ADBase
 
     void OnDestroy()
     {
-        if (currentActivity == null)
+        if (sdk == null)
             return;
         // Lets the Java side release its resources along with this object.
-        currentActivity.Call("onDestroy");
+        sdk.Call("onDestroy");
     }
 }

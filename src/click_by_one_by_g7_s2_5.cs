@@ -10,14 +10,14 @@ public class click_by_one_by_g7_s2_5 : baseGuizi
     string nextNumb;
     int index;
 
-    string[] st;
+    string[] answers;
     bool isOver;
     public Transform item;
     void Start()
     {
         if (Answerstr != string.Empty)
         {
-            st = Answerstr.Split(',');
+            answers = Answerstr.Split(',');
             index = 0;
         }
     }
@@ -60,9 +60,9 @@ public class click_by_one_by_g7_s2_5 : baseGuizi
     bool check(string numb)
     {
         // Both the answer entry and the object name must parse as integers, or this throws.
-        if (int.Parse(st[index]) == int.Parse(numb))
+        if (int.Parse(answers[index]) == int.Parse(numb))
         {
-            if (index == st.Length - 1)
+            if (index == answers.Length - 1)
             {
                 print(11);
                 Debug.Log(GetCanOp());

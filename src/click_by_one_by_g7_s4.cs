@@ -64,21 +64,21 @@ public class click_by_one_by_g7_s4 : baseGuizi
     void Click(Transform tr, object[] obj)
     {
         if (isOver) return;
-        int index = (int)obj[0];
-        cur_values[index]++;
+        int btnIndex = (int)obj[0];
+        cur_values[btnIndex]++;
         // Mark state cycles 0 -> 1 -> 2 -> 0; at 0 every child stays hidden.
-        if (cur_values[index] > 2)
+        if (cur_values[btnIndex] > 2)
         {
-            cur_values[index] = 0;
+            cur_values[btnIndex] = 0;
         }
-        for (int i = 0; i < btns[index].childCount; i++)
+        for (int i = 0; i < btns[btnIndex].childCount; i++)
         {
-            btns[index].GetChild(i).gameObject.SetActive(false);
+            btns[btnIndex].GetChild(i).gameObject.SetActive(false);
         }
-        if (cur_values[index] > 0)
+        if (cur_values[btnIndex] > 0)
         {
             // Mark children must be named "1" and "2".
-            btns[index].Find(cur_values[index] + "").gameObject.SetActive(true);
+            btns[btnIndex].Find(cur_values[btnIndex] + "").gameObject.SetActive(true);
         }
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
         if (check(tr.name)) return;

@@ -13,7 +13,7 @@ public class daoshui7ml : baseGuizi
     /// 可以使用的物品
     /// </summary>
     public string[] useItems;
-    int dd;
+    int stepCount;
     ArrayList useList = new ArrayList();
 
     void Start()
@@ -26,7 +26,7 @@ public class daoshui7ml : baseGuizi
         // 1, so two pours are needed.
         step = GetOtherInfo("shuiStep","1");
         NewEventInterface.AddOnEvent(ClickBtn, Click);
-        dd = int.Parse(step);
+        stepCount = int.Parse(step);
     }
 
     void Click(Transform tr)
@@ -42,11 +42,11 @@ public class daoshui7ml : baseGuizi
                 if (getCurWolt(_go.name) == 7) 
                 {
                     gameSceneManager.instance.useItem(_go.name, true);
-                    dd++;
-                    SetOtherInfo("shuiStep", dd + "");
+                    stepCount++;
+                    SetOtherInfo("shuiStep", stepCount + "");
                     // Only the pour that reaches exactly 3 opens the cabinet; later pours go past
                     // 3 and never open it again.
-                    if (dd == 3)
+                    if (stepCount == 3)
                     {
                         onOpen();
                     }

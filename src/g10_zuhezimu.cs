@@ -57,15 +57,15 @@ public class g10_zuhezimu : baseGuizi
         //如果没选择界面
         if (nowSele < 0)
             return;
-        Transform nn;
+        Transform letter;
         // Below two shown letters, the clicked letter is added. Otherwise the slot is cleared and
         // starts again with only that letter.
         if (count() < 2)
         {
             // Each button name must match a child of the selected slot, and that name is also the
             // letter it adds.
-            nn = shows[nowSele].Find(go.name);
-            nn.gameObject.SetActive(true);
+            letter = shows[nowSele].Find(go.name);
+            letter.gameObject.SetActive(true);
             if (!value[nowSele].Contains(go.name))
             {
                 value[nowSele] += go.name;
@@ -77,8 +77,8 @@ public class g10_zuhezimu : baseGuizi
             {
                 shows[nowSele].GetChild(i).gameObject.SetActive(false);
             }
-            nn = shows[nowSele].Find(go.name);
-            nn.gameObject.SetActive(true);
+            letter = shows[nowSele].Find(go.name);
+            letter.gameObject.SetActive(true);
             value[nowSele] = go.name;
         }
         check();
@@ -112,12 +112,12 @@ public class g10_zuhezimu : baseGuizi
     //count already show picture
     int count()
     {
-        int num = 0;
+        int shownCount = 0;
         for (int n = 0; n < shows[nowSele].childCount; n++)
         {
             if (shows[nowSele].GetChild(n).gameObject.activeSelf)
-                num++;
+                shownCount++;
         }
-        return num;
+        return shownCount;
     }
 }

@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class g5_showChange : baseGuizi {
-	private int num;
-	private int[] count = new int[]{3, 2, 1, 2, 3, 4};
+	private int orderIndex;
+	private int[] raiseOrder = new int[]{3, 2, 1, 2, 3, 4};
 	public Transform clothes;
 	public Transform btn;
 
@@ -14,11 +14,11 @@ public class g5_showChange : baseGuizi {
 	void click(Transform tr){
 		// Each press raises one named child to the top, walking the fixed order 3,2,1,2,3,4 and
 		// wrapping after index 5.
-		clothes.Find(count[num].ToString()).SetAsLastSibling();
-			if(num != 5) {
-				num++;
+		clothes.Find(raiseOrder[orderIndex].ToString()).SetAsLastSibling();
+			if(orderIndex != 5) {
+				orderIndex++;
 			}else{
-				num = 0;
+				orderIndex = 0;
 		}
 	}
 }

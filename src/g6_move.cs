@@ -194,7 +194,7 @@ public class g6_move : baseGuizi
     {
         // Movement scales with the frame time, so it depends on the press handler being called
         // every frame while the button is held.
-        Vector3 pos = dire * Time.deltaTime * 0.5f;
-        avatar.GetComponent<CharacterController>().Move(pos);
+        Vector3 step = dire * Time.deltaTime * 0.5f;
+        avatar.GetComponent<CharacterController>().Move(step);
     }
 }

@@ -26,7 +26,7 @@ public class g8_rotate : baseGuizi {
         for (int i = 0; i< btn.Count; i++){
             // Button and matching shows child, found by the same name, both start at star[i] steps
             // so they stay aligned.
-            btn[i].transform.localRotation = Quaternion.Euler(0, 0, star[i] * 每次旋转的角度);
+            btn[i].localRotation = Quaternion.Euler(0, 0, star[i] * 每次旋转的角度);
 
             shows.Find(btn[i].name).localRotation = Quaternion.Euler(0, 0, star[i] * 每次旋转的角度);
 

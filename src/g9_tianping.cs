@@ -17,30 +17,30 @@ public class g9_tianping : baseGuizi {
 
     int leftNum;
     int rightNum;
-    Dictionary<string, int> item = new Dictionary<string, int>();
+    Dictionary<string, int> itemWeights = new Dictionary<string, int>();
     bool isover;
 	// Use this for initialization
 	void Start () {
         // The saved list is comma-terminated, e.g. "g9_dao,g9_guanzi,", so Split gives a trailing
-        // empty entry, which the loops skip. A name missing from item throws in the lookup.
+        // empty entry, which the loops skip. A name missing from itemWeights throws in the lookup.
         string[] leftInfo = GetOtherInfo("g9_tianping_left", ",,,", -1, -1).Split(',');
         string[] rightInfo = GetOtherInfo("g9_tianping_right", ",,,", -1, -1).Split(',');
 
-        item.Add("g9_guolan", 1000);
-        item.Add("g9_dao", 700);
-        item.Add("g9_guanzi", 800);
-        item.Add("g9_maikefeng", 500);
+        itemWeights.Add("g9_guolan", 1000);
+        itemWeights.Add("g9_dao", 700);
+        itemWeights.Add("g9_guanzi", 800);
+        itemWeights.Add("g9_maikefeng", 500);
 
         for (int i=0;i< leftInfo.Length; i++) {
             if (leftInfo[i]!=string.Empty) {
                 left.Find(leftInfo[i]).gameObject.SetActive(true);
-                leftNum += item[left.Find(leftInfo[i]).name];
+                leftNum += itemWeights[left.Find(leftInfo[i]).name];
             }        
         }
         for (int i = 0; i < rightInfo.Length; i++) {
             if (rightInfo[i] != string.Empty) {
                 right.Find(rightInfo[i]).gameObject.SetActive(true);
-                rightNum += item[right.Find(rightInfo[i]).name];
+                rightNum += itemWeights[right.Find(rightInfo[i]).name];
             }
         }
         // This sets the beam to the restored weights. If the saved pans balance with weight on
@@ -61,8 +61,8 @@ public class g9_tianping : baseGuizi {
         // A selected weighable item goes onto the pan. Any other click takes back the first active
         // item on that pan. The weight is changed at once, but showing the item is deferred to the
         // callback.
-        if (seleOBJ != null && item.ContainsKey(seleOBJ.name)) {
-            leftNum += item[seleOBJ.name];
+        if (seleOBJ != null && itemWeights.ContainsKey(seleOBJ.name)) {
+            leftNum += itemWeights[seleOBJ.name];
             seq.AppendCallback(delegate () {
                 left.Find(seleOBJ.name).gameObject.SetActive(true);
                 left.Find(seleOBJ.name).GetComponent<Image>().DOFade(0, 0);
@@ -81,7 +81,7 @@ public class g9_tianping : baseGuizi {
                     // left.
                     gameSceneManager.instance.getItem(leftShows.GetChild(i) , left.GetChild(i).name,1);
                     SQLManager.GetInstance().ChangeGetItemState(left.GetChild(i).name, LevelInGame, true);
-                    leftNum -= item[left.GetChild(i).name];
+                    leftNum -= itemWeights[left.GetChild(i).name];
                     break;
                 }
             }            
@@ -107,8 +107,8 @@ public class g9_tianping : baseGuizi {
             return;
         }
         GameObject seleOBJ = gameSceneManager.instance.GetSelectOBJ();
-        if (seleOBJ != null && item.ContainsKey(seleOBJ.name)) {
-            rightNum += item[seleOBJ.name];
+        if (seleOBJ != null && itemWeights.ContainsKey(seleOBJ.name)) {
+            rightNum += itemWeights[seleOBJ.name];
             seq.AppendCallback(delegate () {
                 right.Find(seleOBJ.name).gameObject.SetActive(true);
                 right.Find(seleOBJ.name).GetComponent<Image>().DOFade(0, 0);
@@ -124,7 +124,7 @@ public class g9_tianping : baseGuizi {
                     right.GetChild(i).gameObject.SetActive(false);
                     gameSceneManager.instance.getItem(rightShows.GetChild(i) , right.GetChild(i).name,1);
                     SQLManager.GetInstance().ChangeGetItemState(right.GetChild(i).name, LevelInGame, true);
-                    rightNum -= item[right.GetChild(i).name];
+                    rightNum -= itemWeights[right.GetChild(i).name];
                     break;
                 }
             }

@@ -21,7 +21,7 @@ public class gameMoreGame : MonoBehaviour {
         root.DOScale(new Vector3(1f, 1f, 1f), 0.4f).SetEase(Ease.OutBack);
         close_btn1 = transform.Find("root/close");
         TitleText = transform.Find("root/biaoti").GetComponent<Text>();
-        NewEventInterface.AddOnEvent(close_btn1, new NewEventInterface.callBC(onClick));
+        NewEventInterface.AddOnEvent(close_btn1, onClick);
         TitleText.text = otherInfo.getInfo(12);
         initGameList();
     }
@@ -45,8 +45,8 @@ public class gameMoreGame : MonoBehaviour {
                 var current = Instantiate(itemClone);
                 current.Find("Image/goto/Text").GetComponent<Text>().text = otherInfo.getInfo(13);
                 current.Find("Image").GetComponent<Image>().sprite = MoreGameManager.GetInstance().iconInfo[j];
-                NewEventInterface.AddOnEvent(current.Find("Image"), new NewEventInterface.callBC(Click),"ButtononClick");
-                NewEventInterface.AddOnEvent(current.Find("Image/goto"), new NewEventInterface.callBC(Click1), "ButtononClick");
+                NewEventInterface.AddOnEvent(current.Find("Image"), Click,"ButtononClick");
+                NewEventInterface.AddOnEvent(current.Find("Image/goto"), Click1, "ButtononClick");
                 // The click handlers read this name back as the urlList key, so it must match the
                 // icon's key.
                 current.Find("Image").name = j + "";
@@ -82,8 +82,7 @@ public class gameMoreGame : MonoBehaviour {
     void Click1(Transform tr)
     {
         // The goto button sits under Image, so the key is on its parent.
-        var tr1 = tr.parent;
-        string url = MoreGameManager.GetInstance().urlList[tr1.name];
+        string url = MoreGameManager.GetInstance().urlList[tr.parent.name];
         Application.OpenURL(url.Trim());
 
     }

@@ -32,7 +32,7 @@ public class homeMoreGame : MonoBehaviour {
             {
                 var current = Instantiate(itemClone);
                 current.Find("Image").GetComponent<Image>().sprite = MoreGameManager.GetInstance().iconInfo_icon[j];
-                NewEventInterface.AddOnEvent(current.Find("Image"), new NewEventInterface.callBC(Click), "ButtononClick");
+                NewEventInterface.AddOnEvent(current.Find("Image"), Click, "ButtononClick");
 
                 // Click uses this name as the key into urlList_icon, so it must match the icon's
                 // key.
@@ -43,7 +43,7 @@ public class homeMoreGame : MonoBehaviour {
         }
 
         // Each icon takes 138 units of width, e.g. 5 urlList_icon entries give 690.
-        Content.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(138 * MoreGameManager.GetInstance().urlList_icon.Count, Content.gameObject.GetComponent<RectTransform>().sizeDelta.y);
+        Content.GetComponent<RectTransform>().sizeDelta = new Vector2(138 * MoreGameManager.GetInstance().urlList_icon.Count, Content.GetComponent<RectTransform>().sizeDelta.y);
     }
 
 
@@ -67,8 +67,7 @@ public class homeMoreGame : MonoBehaviour {
     }
     void Click1(Transform tr)
     {
-        var tr1 = tr.parent;
-        string url = MoreGameManager.GetInstance().urlList_icon[tr1.name];
+        string url = MoreGameManager.GetInstance().urlList_icon[tr.parent.name];
         Application.OpenURL(url.Trim());
 
     }

@@ -19,8 +19,7 @@ public class itemDoor : baseGuizi {
         Debug.Log(itemName);
         if (seleOBJ != null) {
             if (seleOBJ.name.Equals(itemName)) {
-                int a = GameManager.cur_level + 1;
-                GameManager.passLevel(a);
+                GameManager.passLevel(GameManager.cur_level + 1);
             }
         }
     }

@@ -39,7 +39,6 @@ public class messageShow : MonoBehaviour
 
     public void onClick(GameObject go)
     {
-        Transform com = go.transform;
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
 
         // The callback runs at once, before the 0.3 s shrink finishes.

@@ -59,17 +59,17 @@ public class miniGame_8387 : baseGuizi
     void show()
     {
         // Keeps the last four digits; 9000 × 10 = 90000 shows as 0.
-        cur_value = (cur_value) % 10000;
+        cur_value = cur_value % 10000;
         // Zero shows as blanks instead of "0000".
         string cur_str = cur_value == 0 ? " " : cur_value + "";
         print(cur_str);
         if (cur_str.Length < 4)
         {
-            string numb = " ";
+            string pad = " ";
             // Left pads with spaces to 4 characters, so 99 shows as "  99".
             for (int i = 0, length = 4 - cur_str.Length; i < length; i++)
             {
-                cur_str = numb + cur_str;
+                cur_str = pad + cur_str;
             }
         }
         char[] nums = cur_str.ToCharArray();

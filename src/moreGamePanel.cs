@@ -34,15 +34,15 @@ public class moreGamePanel : MonoBehaviour
     {
         // Dictionary keys are used as array indexes. Keys must be in 1..Count+1, and slot 0 means
         // empty. Example: 3 icons keyed 1, 2, 3 give length 5, and slots 0 and 4 are skipped.
-        int[] is_a = new int[MoreGameManager.GetInstance().iconInfo.Count + 2];
+        int[] keySlots = new int[MoreGameManager.GetInstance().iconInfo.Count + 2];
         foreach (int key in MoreGameManager.GetInstance().iconInfo.Keys)
         {
-            is_a[key] = key;
+            keySlots[key] = key;
         }
         // Items are created in ascending key order.
-        for (int i = 0; i < is_a.Length; i++)
+        for (int i = 0; i < keySlots.Length; i++)
         {
-            if (is_a[i] == 0)
+            if (keySlots[i] == 0)
             {
                 continue;
             }

@@ -30,7 +30,7 @@ public class pic_ro_g7_s3_3 : baseGuizi
     {
         for (int i = 0; i < items.Count; i++)
         {
-            items[i].transform.localRotation = Quaternion.Euler(0, 0, star[i] * 每次旋转的角度);
+            items[i].localRotation = Quaternion.Euler(0, 0, star[i] * 每次旋转的角度);
         }
     }
 

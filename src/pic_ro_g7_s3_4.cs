@@ -40,7 +40,7 @@ public class pic_ro_g7_s3_4 : baseGuizi
         {
             // The starting pose is star[i] steps. With 90 degrees per step, a star value of 2
             // shows at 180.
-            items[i].transform.localRotation = Quaternion.Euler(0, 0, star[i] * 每次旋转的角度);
+            items[i].localRotation = Quaternion.Euler(0, 0, star[i] * 每次旋转的角度);
         }
     }
 

@@ -47,21 +47,21 @@ public class putItem_op_canGet_反复操作_倒水 : baseGuizi
         string cur_level_info = SQLManager.GetInstance().GetPutItemState_canGet(saveCanGetPutOpIndex, LevelInGame, sceneInGame, defValue);
         print(cur_level_info);
 
-        string[] cur_level_info_ = cur_level_info.Split(',');
+        string[] slotItems = cur_level_info.Split(',');
 
         for (int i = 0; i < itemRoot.childCount; i++)
         {
             //预设贴_bge的信息
             //使用道具的名字
-            if (cur_level_info_.Length == itemRoot.childCount && cur_level_info_[i] != "null" && cur_level_info_[i] != "-1")
+            if (slotItems.Length == itemRoot.childCount && slotItems[i] != "null" && slotItems[i] != "-1")
             {
-                Component tr = itemRoot.GetChild(i);
+                Transform tr = itemRoot.GetChild(i);
                 if (tr == null)
                     continue;
                 tr.gameObject.SetActive(true);
 
                 //显示设置当前师父有水的量杯，主要显示量杯里面有水的状态
-                Component trItem = itemRoot.GetChild(i).Find(cur_level_info_[i]);
+                Transform trItem = itemRoot.GetChild(i).Find(slotItems[i]);
                 if (trItem == null)
                     continue;
                 trItem.gameObject.SetActive(true);
@@ -101,7 +101,7 @@ public class putItem_op_canGet_反复操作_倒水 : baseGuizi
     /// </summary>
     /// <param name="tr"></param>
     /// <returns></returns>
-    private Transform GetItemName(Transform tr)
+    private Transform GetActiveChild(Transform tr)
     {
         for (int i = 0; i < tr.childCount; i++)
         {
@@ -263,13 +263,13 @@ public class putItem_op_canGet_反复操作_倒水 : baseGuizi
             {
                 if (returnStr == string.Empty)
                 {
-                    // An active slot is expected to have an active child, because GetItemName
+                    // An active slot is expected to have an active child, because GetActiveChild
                     // returns null when none is found.
-                    returnStr = GetItemName(itemRoot.GetChild(i)).name;
+                    returnStr = GetActiveChild(itemRoot.GetChild(i)).name;
                 }
                 else
                 {
-                    returnStr = returnStr + "," + GetItemName(itemRoot.GetChild(i)).name;
+                    returnStr = returnStr + "," + GetActiveChild(itemRoot.GetChild(i)).name;
                 }
             }
         }

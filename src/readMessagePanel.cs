@@ -27,7 +27,7 @@ public class readMessagePanel : MonoBehaviour {
 	private bool isOtherTalk;
 	private talkOverCallback callB;
     public float speed;
-    private Tweener ter;
+    private Tweener talkTween;
 
     void Awake(){
 		init ();
@@ -165,11 +165,11 @@ public class readMessagePanel : MonoBehaviour {
         float time = length * speed;
 		talkText.text = string.Empty;
         nextBtn.gameObject.SetActive(false);
-        if (ter != null)
+        if (talkTween != null)
         {
-            ter.Kill();
+            talkTween.Kill();
         }
-        ter = talkText.DOText (tals [1], time).OnKill (showNextButton);
+        talkTween = talkText.DOText (tals [1], time).OnKill (showNextButton);
 	}
 
 
@@ -215,8 +215,8 @@ public class readMessagePanel : MonoBehaviour {
 			talkImage.DOColor (new Color (1, 1, 1, 0), 0.3f).SetEase(Ease.Linear).OnKill (close);
 		}
         else if (tr == quickOverTalkClick) {
-            if (ter != null)
-                ter.Complete();
+            if (talkTween != null)
+                talkTween.Complete();
         }
 	}
 

@@ -197,19 +197,17 @@ public class readTipData : MonoBehaviour
     }
     private void newRead()
     {
-        TextAsset tsassetTS = Resources.Load("Data/config") as TextAsset;
-        LitJson.JsonData json_random_reward = LitJson.JsonMapper.ToObject(tsassetTS.text);
-        for (int i = 0; i < json_random_reward.Count; i++)
+        TextAsset configAsset = Resources.Load("Data/config") as TextAsset;
+        LitJson.JsonData configRows = LitJson.JsonMapper.ToObject(configAsset.text);
+        for (int i = 0; i < configRows.Count; i++)
         {
             Dictionary<string, string> dire1 = new Dictionary<string, string>();
             Dictionary<string, Dictionary<string, string>> dire2 = new Dictionary<string, Dictionary<string, string>>();
-            Dictionary<string, Dictionary<string, Dictionary<string, string>>> dire3 = new Dictionary<string, Dictionary<string, Dictionary<string, string>>>();
-            ArrayList list = new ArrayList();
 
-            string _contury = (json_random_reward[i]["国家"]).ToString();
-            string _gameID = (json_random_reward[i]["GameID"]).ToString();
-            string _pageID = (json_random_reward[i]["Page"]).ToString();
-            string _info = (json_random_reward[i]["info"]).ToString();
+            string _contury = (configRows[i]["国家"]).ToString();
+            string _gameID = (configRows[i]["GameID"]).ToString();
+            string _pageID = (configRows[i]["Page"]).ToString();
+            string _info = (configRows[i]["info"]).ToString();
 
             dire1.Add(_contury, _info);
             dire2.Add(_pageID, dire1);
