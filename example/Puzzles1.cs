@@ -32,9 +32,9 @@ public static partial class Scenes
             foreach (Transform t in tiles)
             {
                 // Two faces: a tap on the shown one turns the tile over, then the answer is checked.
-                Transform a = Img(t, "0", false), b = Img(t, "1", false);
-                OnClick(a, () => { a.gameObject.SetActive(false); b.gameObject.SetActive(true); p.Check(); });
-                OnClick(b, () => { b.gameObject.SetActive(false); a.gameObject.SetActive(true); p.Check(); });
+                Transform face0 = Img(t, "0", false), face1 = Img(t, "1", false);
+                OnClick(face0, () => { face0.gameObject.SetActive(false); face1.gameObject.SetActive(true); p.Check(); });
+                OnClick(face1, () => { face1.gameObject.SetActive(false); face0.gameObject.SetActive(true); p.Check(); });
             }
             p.black = new[] { tiles[0] };
             p.white = new[] { tiles[1], tiles[2] };

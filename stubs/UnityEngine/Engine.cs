@@ -393,9 +393,9 @@ namespace UnityEngine
             }
             foreach (Transform child in t.m_children)
             {
-                Transform nc = CopyTree(child, map);
-                nc.m_parent = nt;
-                nt.m_children.Add(nc);
+                Transform childCopy = CopyTree(child, map);
+                childCopy.m_parent = nt;
+                nt.m_children.Add(childCopy);
             }
             return nt;
         }

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): Resources.Load reads the Resources folder beside the
 // running program (the build copies src/Resources there). *.prefab is a view in the plain text
-// form of DESIGN.md (one object a line, two spaces of indent a level: name, component type names,
+// form (one object a line, two spaces of indent a level: name, component type names,
 // field=value pairs for the component before them, and an optional "text" for its Text);
 // *.json / *.txt give a TextAsset, *.png a Sprite, *.wav an AudioClip. A missing file gives null.
 using System;
@@ -90,7 +90,7 @@ namespace UnityEngine
                 foreach (string token in tokens.Skip(1))
                 {
                     if (token.StartsWith("\""))
-                        ((UI.Text)go.GetComponent(typeof(UI.Text))).text = Unquote(token);
+                        go.GetComponent<UI.Text>().text = Unquote(token);
                     else if (token.Contains('='))
                     {
                         int cut = token.IndexOf('=');
