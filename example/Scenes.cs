@@ -163,17 +163,17 @@ public static partial class Scenes
             if (s_puzzles == null)
             {
                 s_puzzles = new Dictionary<string, Action<Transform>>();
-                AddPuzzles1(s_puzzles);
-                AddPuzzles2(s_puzzles);
-                AddPuzzles3(s_puzzles);
+                AddPuzzlesAToG4(s_puzzles);
+                AddPuzzlesG5ToG8(s_puzzles);
+                AddPuzzlesG8ToZ(s_puzzles);
             }
             return s_puzzles;
         }
     }
 
-    static partial void AddPuzzles1(Dictionary<string, Action<Transform>> puzzles);
-    static partial void AddPuzzles2(Dictionary<string, Action<Transform>> puzzles);
-    static partial void AddPuzzles3(Dictionary<string, Action<Transform>> puzzles);
+    static partial void AddPuzzlesAToG4(Dictionary<string, Action<Transform>> puzzles);
+    static partial void AddPuzzlesG5ToG8(Dictionary<string, Action<Transform>> puzzles);
+    static partial void AddPuzzlesG8ToZ(Dictionary<string, Action<Transform>> puzzles);
 
     /// <summary>The puzzle script on its view with the inspector's id, and the object it opens
     /// when solved ("opened", hidden until then) in its 完成后要打开的物体列表.</summary>

@@ -1,5 +1,5 @@
-// Puzzle scenes, part 1: each view as Unity's inspector would hold it (objects, field values,
-// Button wiring).
+// The puzzle scenes whose scripts sort up to g4 (with g2's FillGameController): each view as Unity's
+// inspector would hold it (objects, field values, Button wiring).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -12,7 +12,7 @@ public static partial class Scenes
         return Array.ConvertAll(paths, p => Img(parent, p));
     }
 
-    static partial void AddPuzzles1(Dictionary<string, Action<Transform>> puzzles)
+    static partial void AddPuzzlesAToG4(Dictionary<string, Action<Transform>> puzzles)
     {
         puzzles["Change_picture_op_g7_s1_2"] = view =>
         {

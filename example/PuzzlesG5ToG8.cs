@@ -1,11 +1,11 @@
-// The puzzle scenes of levels 5 to 8 (second part): each view as Unity's inspector would have it.
+// The puzzle scenes of levels 5 to 8, up to g8_rotate: each view as Unity's inspector would have it.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class Scenes
 {
-    static partial void AddPuzzles2(Dictionary<string, Action<Transform>> puzzles)
+    static partial void AddPuzzlesG5ToG8(Dictionary<string, Action<Transform>> puzzles)
     {
         // a trigger box of the caterpillar maze at (x, y)
         void Box(Transform parent, string name, float x, float y, Type script)
