@@ -32,9 +32,9 @@ public class exchangePic_rand : baseGuizi {
         for (int i = 0; i < ansSplit.Length; i++) {
             randList.Add(i + 1);
         }
-        // Fisher–Yates shuffle: each pick takes a random position among the first remaining entries,
-        // then the last unused one is moved into the hole. For example, [1,2,3] picking index 0
-        // gives 1, leaving [3,2].
+        // Fisher–Yates shuffle: each pick takes a random position among the first remaining
+        // entries, then the last unused one is moved into the hole. For example, [1,2,3] picking
+        // index 0 gives 1, leaving [3,2].
         int remaining = randList.Count;
         for (int i = 0; i < randList.Count; i++) {
             int index = Random.Range(0, remaining);
